@@ -58,7 +58,7 @@ public static class ConfigFile
 		).First().Value = value;
 
 		// Writing the whole document back re-encrypts it in place.
-		FileDecryptor.ᡉ(xdoc.ToString(), path1);
+		FileDecryptor.EncryptFile(xdoc.ToString(), path1);
 		
 }
 

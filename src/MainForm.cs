@@ -581,9 +581,9 @@ private void DisplayMenuState()
         this.ProgramKeyPath = System.IO.Path.Combine( this.ProgramPath, "KEY1" );
 
         pXmlDocKeyBody.Root.Elements( "policy" ).Elements( "policyKEY" + keyLevel.ToString() ).Descendants().Where( par => par.Name == "Locked" ).First().Value = "false";
-        FileDecryptor.EncryptToFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
+        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
         pXmlDocKeyBody.Root.Elements( "policy" ).Elements( "policyKEY" + ( keyLevel-1 ).ToString() ).Descendants().Where( par => par.Name == "GlobalUnLock" ).First().Value = "true";
-        FileDecryptor.EncryptToFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
+        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
         ConfigFile.SaveSetting( "false" );
 
         if( ConfigFile.ReadEnabledFlag() )

@@ -1,0 +1,7 @@
+public class LicenseForm : HelpForm
+{
+  public LicenseForm()
+    : base(StringDecryptor.LicenseFormName, StringDecryptor.LicenseFormTitle, StringDecryptor.LicenseFormText)
+  {
+  }
+}

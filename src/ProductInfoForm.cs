@@ -1,0 +1,7 @@
+public class ProductInfoForm : HelpForm
+{
+  public ProductInfoForm()
+    : base(StringDecryptor.ProductInfoFormName, StringDecryptor.ProductInfoFormTitle, StringDecryptor.ProductInfoFormText)
+  {
+  }
+}
