@@ -1,39 +1,68 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Runs the program from Program.Main on its own thread, in a temporary current folder,
-// and drives its forms from the test's thread.
+// Runs the program from Program.Main in a temporary current folder and drives its forms from the
+// test's thread. Every run shares one UI thread, and a Timer there takes the test's work: it keeps
+// ticking inside the program's modal dialogs.
 public sealed class App : IDisposable
 {
-  private readonly Thread thread;
-  private Control marshal;
-  public readonly string Folder;
+  private static readonly BlockingCollection<Action> Runs = new BlockingCollection<Action>();
+  private static readonly ConcurrentQueue<Action> Work = new ConcurrentQueue<Action>();
+  private static Thread thread;
+  private static int runCount;
+  private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
+  private readonly int run;
 
-  public App(string folder)
+  // Started on the first run, outside a static constructor: the thread sets App's static fields.
+  private static void StartThread()
   {
-    Folder = folder;
-    Environment.CurrentDirectory = folder;
     var ready = new ManualResetEventSlim();
     thread = new Thread(() =>
     {
-      marshal = new Control();
-      marshal.CreateControl();
-      IntPtr handle = marshal.Handle;
+      var pump = new System.Windows.Forms.Timer { Interval = 20 };
+      pump.Tick += (sender, e) =>
+      {
+        Action work;
+        while (Work.TryDequeue(out work))
+          work();
+      };
+      pump.Start();
       ready.Set();
-      Program.Main();
+      foreach (Action action in Runs.GetConsumingEnumerable())
+        action();
     });
     thread.SetApartmentState(ApartmentState.STA);
     thread.IsBackground = true;
     thread.Start();
     ready.Wait();
+  }
+
+  public App(string folder)
+  {
+    Environment.CurrentDirectory = folder;
+    if (thread == null)
+      StartThread();
+    run = Interlocked.Increment(ref runCount);
+    Runs.Add(() =>
+    {
+      try
+      {
+        Program.Main();
+      }
+      finally
+      {
+        ended.Set();
+      }
+    });
   }
 
   public static string NewFolder()
@@ -45,18 +74,51 @@ public sealed class App : IDisposable
 
   public T Ui<T>(Func<T> action)
   {
-    return (T)marshal.Invoke(action);
+    var done = new ManualResetEventSlim();
+    T result = default(T);
+    ExceptionDispatchInfo error = null;
+    Work.Enqueue(() =>
+    {
+      try
+      {
+        result = action();
+      }
+      catch (Exception e)
+      {
+        error = ExceptionDispatchInfo.Capture(e);
+      }
+      done.Set();
+    });
+    // Once the program has ended, work that no message loop will take answers its default.
+    if (WaitHandle.WaitAny(new[] { done.WaitHandle, ended.WaitHandle }, 20000) == WaitHandle.WaitTimeout)
+      throw new TimeoutException();
+    if (!done.IsSet)
+      return default(T);
+    error?.Throw();
+    return result;
   }
 
   public void Ui(Action action)
   {
-    marshal.Invoke(action);
+    Ui(() => { action(); return true; });
   }
 
-  // Starts an action that may open a modal dialog, without waiting for it.
+  // Starts an action that may open a modal dialog, on a timer of its own, without waiting for it;
+  // it does nothing once this run of the program has ended.
   public void Post(Action action)
   {
-    marshal.BeginInvoke(action);
+    Work.Enqueue(() =>
+    {
+      var once = new System.Windows.Forms.Timer { Interval = 1 };
+      once.Tick += (sender, e) =>
+      {
+        once.Stop();
+        once.Dispose();
+        if (run == runCount && !ended.IsSet)
+          action();
+      };
+      once.Start();
+    });
   }
 
   public T WaitFor<T>(Func<T> find) where T : class
@@ -81,16 +143,19 @@ public sealed class App : IDisposable
     return (T)WaitForm(typeof(T).Name);
   }
 
-  // Reads the open message box's text and answers it with the given button.
+  // Reads the open message box's text, answers it and waits until it has closed.
   public string Answer(DialogResult answer = DialogResult.OK)
   {
     Form box = WaitForm("MessageBoxForm");
-    return Ui(() =>
+    string text = Ui(() =>
     {
-      string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+      string message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
       box.DialogResult = answer;
-      return text;
+      return message;
     });
+    for (int i = 0; i < 400 && Ui(() => box.Visible); i++)
+      Thread.Sleep(50);
+    return text;
   }
 
   public static ToolStripMenuItem Item(Form form, string field)
@@ -108,15 +173,25 @@ public sealed class App : IDisposable
     return (T)form.Controls.Find(name, true).First();
   }
 
-  public bool Ended(int milliseconds = 10000)
+  public bool Ended()
   {
-    return thread.Join(milliseconds);
+    return ended.Wait(10000);
   }
 
   public void Dispose()
   {
-    if (thread.IsAlive)
-      Post(Application.Exit);
-    thread.Join(5000);
+    // Closes the dialogs left open, then exits, until the program ends.
+    for (int i = 0; i < 20 && !ended.IsSet; i++)
+    {
+      Post(() =>
+      {
+        Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+        if (top != null && top.Modal)
+          top.Close();
+        else
+          Application.Exit();
+      });
+      ended.Wait(500);
+    }
   }
 }
