@@ -16,10 +16,10 @@ public class MainForm : Form
 	private TextBox txt1SGlobalUserID;
 	private MenuStrip menuStrip;
 	private ToolStripMenuItem MenuFile;
-	private ToolStripMenuItem SaveLicenseAs;
-	private ToolStripMenuItem ShowLicense;
-	private ToolStripMenuItem LoginMenuItem;
-	private ToolStripMenuItem MenuActivateKey;
+	private ToolStripMenuItem RequestKeyMenuItem;
+	private ToolStripMenuItem IssueLevel2KeyMenuItem;
+	private ToolStripMenuItem IssueLevel3KeyMenuItem;
+	private ToolStripMenuItem IssueLevel4KeyMenuItem;
 	private ToolStripSeparator SepraratorInfo;
 	private ToolStripMenuItem OpenLicense;
 	private ToolStripMenuItem MenuInfo;
@@ -120,31 +120,31 @@ private void DisplayMenuState()
 		switch ( CurrentLevel )
 		{
 				case "1":
-						SaveLicenseAs.Enabled = true;
-						ShowLicense.Enabled = false;
-						LoginMenuItem.Enabled = false;
-						MenuActivateKey.Enabled = false;
+						RequestKeyMenuItem.Enabled = true;
+						IssueLevel2KeyMenuItem.Enabled = false;
+						IssueLevel3KeyMenuItem.Enabled = false;
+						IssueLevel4KeyMenuItem.Enabled = false;
 						break;
 
 				case "2":
-						SaveLicenseAs.Enabled = true;
-						ShowLicense.Enabled = true;
-						LoginMenuItem.Enabled = false;
-						MenuActivateKey.Enabled = false;
+						RequestKeyMenuItem.Enabled = true;
+						IssueLevel2KeyMenuItem.Enabled = true;
+						IssueLevel3KeyMenuItem.Enabled = false;
+						IssueLevel4KeyMenuItem.Enabled = false;
 						break;
 
 				case "3":
-						SaveLicenseAs.Enabled = true;
-						ShowLicense.Enabled = true;
-						LoginMenuItem.Enabled = true;
-						MenuActivateKey.Enabled = false;
+						RequestKeyMenuItem.Enabled = true;
+						IssueLevel2KeyMenuItem.Enabled = true;
+						IssueLevel3KeyMenuItem.Enabled = true;
+						IssueLevel4KeyMenuItem.Enabled = false;
 						break;
 
 				case "4":
-						SaveLicenseAs.Enabled = true;
-						ShowLicense.Enabled = true;
-						LoginMenuItem.Enabled = true;
-						MenuActivateKey.Enabled = true;
+						RequestKeyMenuItem.Enabled = true;
+						IssueLevel2KeyMenuItem.Enabled = true;
+						IssueLevel3KeyMenuItem.Enabled = true;
+						IssueLevel4KeyMenuItem.Enabled = true;
 						OpenLicense.Enabled = false;
 						MenuInfo.Enabled = false;
 						break;
@@ -449,7 +449,7 @@ private void DisplayMenuState()
     return pXmlDocKeyBody.Root.Elements( StringDecryptor.GlobalUserIDSection ).Select( par => par ).First().Value.ToString();
   }
 
-  private void EditKey( object sender, EventArgs e )
+  private void RequestKeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm2 keyForm = new MainForm2();
     keyForm.CurrentValue = txt1SGlobalUserID.Text;
@@ -504,7 +504,7 @@ private void DisplayMenuState()
     return breakAction;
   }
 
-  private void ShowLicense_Click( object sender, EventArgs e )
+  private void IssueLevel2KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 2;
@@ -514,7 +514,7 @@ private void DisplayMenuState()
     lblQueryNumber.Refresh();
   }
 
-  private void LoginMenuItem_Click( object sender, EventArgs e )
+  private void IssueLevel3KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 3;
@@ -524,7 +524,7 @@ private void DisplayMenuState()
     lblQueryNumber.Refresh();
   }
 
-  private void MenuActivateKey_Click( object sender, EventArgs e )
+  private void IssueLevel4KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 4;
@@ -624,10 +624,10 @@ private void DisplayMenuState()
     this.DisplayMenuState3();
   }
 
-  private void DisplayActivateKeyMessage( object sender, EventArgs e ){ new AboutBox().Show(); }
-  private void OnTechSupportMenu( object sender, EventArgs e ){ Application.Exit(); }
-	private void OnHelpMenu( object sender, EventArgs e ){ new LicenseForm().ShowDialog(); }
-	private void OnLoginMenuItem( object sender, EventArgs e ){ new ProductInfoForm().ShowDialog(); }
+  private void MenuAbout_Click( object sender, EventArgs e ){ new AboutBox().Show(); }
+  private void ExitMenuItem_Click( object sender, EventArgs e ){ Application.Exit(); }
+	private void LicenseMenuItem_Click( object sender, EventArgs e ){ new LicenseForm().ShowDialog(); }
+	private void ProductInfoMenuItem_Click( object sender, EventArgs e ){ new ProductInfoForm().ShowDialog(); }
 
 	protected override void Dispose( bool disposing )
 	{
@@ -648,10 +648,10 @@ private void DisplayMenuState()
 		this.txt1SGlobalUserID = new TextBox();
 		this.menuStrip = new MenuStrip();
 		this.MenuFile = new ToolStripMenuItem();
-		this.SaveLicenseAs = new ToolStripMenuItem();
-		this.ShowLicense = new ToolStripMenuItem();
-		this.LoginMenuItem = new ToolStripMenuItem();
-		this.MenuActivateKey = new ToolStripMenuItem();
+		this.RequestKeyMenuItem = new ToolStripMenuItem();
+		this.IssueLevel2KeyMenuItem = new ToolStripMenuItem();
+		this.IssueLevel3KeyMenuItem = new ToolStripMenuItem();
+		this.IssueLevel4KeyMenuItem = new ToolStripMenuItem();
 		this.SepraratorInfo = new ToolStripSeparator();
 		this.OpenLicense = new ToolStripMenuItem();
 		this.MenuInfo = new ToolStripMenuItem();
@@ -761,10 +761,10 @@ private void DisplayMenuState()
 		// MenuFile
 		//
 		this.MenuFile.DropDownItems.AddRange(new ToolStripItem[] {
-			this.SaveLicenseAs,
-			this.ShowLicense,
-			this.LoginMenuItem,
-			this.MenuActivateKey,
+			this.RequestKeyMenuItem,
+			this.IssueLevel2KeyMenuItem,
+			this.IssueLevel3KeyMenuItem,
+			this.IssueLevel4KeyMenuItem,
 			this.SepraratorInfo,
 			this.OpenLicense,
 			this.MenuInfo,
@@ -774,33 +774,33 @@ private void DisplayMenuState()
 		this.MenuFile.Size = new Size(48, 20);
 		this.MenuFile.Text = StringDecryptor.MenuFileText;
 		//
-		// SaveLicenseAs
+		// RequestKeyMenuItem
 		//
-		this.SaveLicenseAs.Name = StringDecryptor.SaveLicenseAsName;
-		this.SaveLicenseAs.Size = new Size(180, 22);
-		this.SaveLicenseAs.Text = StringDecryptor.SaveLicenseAsText;
-		this.SaveLicenseAs.Click += new EventHandler(this.EditKey);
+		this.RequestKeyMenuItem.Name = StringDecryptor.RequestKeyMenuItemName;
+		this.RequestKeyMenuItem.Size = new Size(180, 22);
+		this.RequestKeyMenuItem.Text = StringDecryptor.RequestKeyMenuItemText;
+		this.RequestKeyMenuItem.Click += new EventHandler(this.RequestKeyMenuItem_Click);
 		//
-		// ShowLicense
+		// IssueLevel2KeyMenuItem
 		//
-		this.ShowLicense.Name = StringDecryptor.ShowLicenseName;
-		this.ShowLicense.Size = new Size(180, 22);
-		this.ShowLicense.Text = StringDecryptor.ShowLicenseText;
-		this.ShowLicense.Click += new EventHandler(this.ShowLicense_Click);
+		this.IssueLevel2KeyMenuItem.Name = StringDecryptor.IssueLevel2KeyMenuItemName;
+		this.IssueLevel2KeyMenuItem.Size = new Size(180, 22);
+		this.IssueLevel2KeyMenuItem.Text = StringDecryptor.IssueLevel2KeyMenuItemText;
+		this.IssueLevel2KeyMenuItem.Click += new EventHandler(this.IssueLevel2KeyMenuItem_Click);
 		//
-		// LoginMenuItem
+		// IssueLevel3KeyMenuItem
 		//
-		this.LoginMenuItem.Name = StringDecryptor.LoginMenuItemName;
-		this.LoginMenuItem.Size = new Size(180, 22);
-		this.LoginMenuItem.Text = StringDecryptor.LoginMenuItemText;
-		this.LoginMenuItem.Click += new EventHandler(this.LoginMenuItem_Click);
+		this.IssueLevel3KeyMenuItem.Name = StringDecryptor.IssueLevel3KeyMenuItemName;
+		this.IssueLevel3KeyMenuItem.Size = new Size(180, 22);
+		this.IssueLevel3KeyMenuItem.Text = StringDecryptor.IssueLevel3KeyMenuItemText;
+		this.IssueLevel3KeyMenuItem.Click += new EventHandler(this.IssueLevel3KeyMenuItem_Click);
 		//
-		// MenuActivateKey
+		// IssueLevel4KeyMenuItem
 		//
-		this.MenuActivateKey.Name = StringDecryptor.MenuActivateKeyName;
-		this.MenuActivateKey.Size = new Size(180, 22);
-		this.MenuActivateKey.Text = StringDecryptor.MenuActivateKeyText;
-		this.MenuActivateKey.Click += new EventHandler(this.MenuActivateKey_Click);
+		this.IssueLevel4KeyMenuItem.Name = StringDecryptor.IssueLevel4KeyMenuItemName;
+		this.IssueLevel4KeyMenuItem.Size = new Size(180, 22);
+		this.IssueLevel4KeyMenuItem.Text = StringDecryptor.IssueLevel4KeyMenuItemText;
+		this.IssueLevel4KeyMenuItem.Click += new EventHandler(this.IssueLevel4KeyMenuItem_Click);
 		//
 		// SepraratorInfo
 		//
@@ -831,7 +831,7 @@ private void DisplayMenuState()
 		this.ExitMenuItem.Name = StringDecryptor.ExitMenuItemName;
 		this.ExitMenuItem.Size = new Size(180, 22);
 		this.ExitMenuItem.Text = StringDecryptor.ExitMenuItemText;
-		this.ExitMenuItem.Click += new EventHandler(this.OnTechSupportMenu);
+		this.ExitMenuItem.Click += new EventHandler(this.ExitMenuItem_Click);
 		//
 		// MenuHelp
 		//
@@ -848,21 +848,21 @@ private void DisplayMenuState()
 		this.ProductInfoMenuItem.Name = StringDecryptor.ProductInfoMenuItemName;
 		this.ProductInfoMenuItem.Size = new Size(153, 22);
 		this.ProductInfoMenuItem.Text = StringDecryptor.ProductInfoMenuItemText;
-		this.ProductInfoMenuItem.Click += new EventHandler(this.OnLoginMenuItem);
+		this.ProductInfoMenuItem.Click += new EventHandler(this.ProductInfoMenuItem_Click);
 		//
 		// MenuAbout
 		//
 		this.MenuAbout.Name = StringDecryptor.MenuAboutName;
 		this.MenuAbout.Size = new Size(153, 22);
 		this.MenuAbout.Text = StringDecryptor.MenuAboutText;
-		this.MenuAbout.Click += new EventHandler(this.DisplayActivateKeyMessage);
+		this.MenuAbout.Click += new EventHandler(this.MenuAbout_Click);
 		//
 		// LicenseMenuItem
 		//
 		this.LicenseMenuItem.Name = StringDecryptor.LicenseMenuItemName;
 		this.LicenseMenuItem.Size = new Size(153, 22);
 		this.LicenseMenuItem.Text = StringDecryptor.LicenseMenuItemText;
-		this.LicenseMenuItem.Click += new EventHandler(this.OnHelpMenu);
+		this.LicenseMenuItem.Click += new EventHandler(this.LicenseMenuItem_Click);
 		//
 		// panel2
 		//

@@ -55,7 +55,7 @@ public class KeyTests
     using (var app = new App(issuer))
     {
       MainForm main = app.WaitForm<MainForm>();
-      app.Click(main, "ShowLicense");
+      app.Click(main, "IssueLevel2KeyMenuItem");
       Assert.Equal(StringDecryptor.SavedPrefix + "2" + StringDecryptor.SavedSuffix, Save(app, app.WaitForm<MainForm3>(), RequestKey));
       app.WaitFor(() => Application.OpenForms.OfType<MainForm3>().Any() ? null : main);
       Assert.Equal("2", app.Ui(() => App.Control<Label>(main, StringDecryptor.QueryNumberName).Text));
@@ -70,7 +70,7 @@ public class KeyTests
       Assert.StartsWith("Поздравляем!", Activate(app, main, keyFile));
       Assert.Equal("2", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.KeyDateName).Text));
       Assert.Equal("CONTRACTOR3", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.ContractorIDNextLevelName).Text));
-      Assert.True(app.Ui(() => App.Item(main, "ShowLicense").Enabled));
+      Assert.True(app.Ui(() => App.Item(main, "IssueLevel2KeyMenuItem").Enabled));
     }
     XDocument activated = KeyFile.Read(requester);
     Assert.Equal("false", Value(activated, "policy", "policyKEY2", "Locked"));
@@ -120,7 +120,7 @@ public class KeyTests
     using (var app = new App(issuer))
     {
       MainForm main = app.WaitForm<MainForm>();
-      app.Click(main, "ShowLicense");
+      app.Click(main, "IssueLevel2KeyMenuItem");
       MainForm3 form = app.WaitForm<MainForm3>();
       Assert.Equal(StringDecryptor.EmptyKeyMessage, Save(app, form, ""));
       Assert.Equal(StringDecryptor.InvalidKeyMessage, Save(app, form, RequestKey.Remove(19)));

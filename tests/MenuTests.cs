@@ -11,12 +11,12 @@ public class MenuTests
   }
 
   [Fact]
-  public void SaveLicenseAsBuildsRequestKeyFromMail()
+  public void RequestKeyMenuItemBuildsRequestKeyFromMail()
   {
     using (App app = Start())
     {
       MainForm main = app.WaitForm<MainForm>();
-      app.Click(main, "SaveLicenseAs");
+      app.Click(main, "RequestKeyMenuItem");
       MainForm2 form = app.WaitForm<MainForm2>();
       TextBox mail = App.Control<TextBox>(form, StringDecryptor.MailTextBoxName);
       TextBox key = App.Control<TextBox>(form, StringDecryptor.RequestKeyTextBoxName);

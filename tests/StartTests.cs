@@ -33,7 +33,7 @@ public class StartTests
         Assert.Equal("Name2", App.Control<TextBox>(main, StringDecryptor.ContractorNameNextLevelName).Text);
         Assert.Equal("Coord2", App.Control<TextBox>(main, StringDecryptor.ContractorCoordNextLevelName).Text);
         Assert.Equal(new[] { true, false, false, false, true, true },
-          new[] { "SaveLicenseAs", "ShowLicense", "LoginMenuItem", "MenuActivateKey", "OpenLicense", "MenuInfo" }
+          new[] { "RequestKeyMenuItem", "IssueLevel2KeyMenuItem", "IssueLevel3KeyMenuItem", "IssueLevel4KeyMenuItem", "OpenLicense", "MenuInfo" }
             .Select(item => App.Item(main, item).Enabled));
       });
     }
