@@ -10,7 +10,7 @@ public class MainForm : Form
 	#region Объявление переменнных
 
 	private Label label1;
-	private TextBox txtKeyDateByte15;
+	private TextBox txtCurrentLevel;
 	private Label label11;
 	private Label label9;
 	private TextBox txt1SGlobalUserID;
@@ -20,10 +20,10 @@ public class MainForm : Form
 	private ToolStripMenuItem IssueLevel2KeyMenuItem;
 	private ToolStripMenuItem IssueLevel3KeyMenuItem;
 	private ToolStripMenuItem IssueLevel4KeyMenuItem;
-	private ToolStripSeparator SepraratorInfo;
+	private ToolStripSeparator SeparatorInfo;
 	private ToolStripMenuItem OpenLicense;
 	private ToolStripMenuItem MenuInfo;
-	private ToolStripSeparator SepraratorMenuExit;
+	private ToolStripSeparator SeparatorMenuExit;
 	private ToolStripMenuItem ExitMenuItem;
 	private ToolStripMenuItem MenuHelp;
 	private ToolStripMenuItem MenuAbout;
@@ -36,7 +36,7 @@ public class MainForm : Form
 	private Label label2;
 	private TextBox txtGlobalUserIDToNextLevel;
 	private TextBox txtContractorNameNextLevel;
-	private TextBox txtContractoreCoordNextLevel;
+	private TextBox txtContractorCoordNextLevel;
 	private TextBox txtContractorIDNextLevel;
 	private Label lblContractorID;
 	private Label label13;
@@ -44,20 +44,20 @@ public class MainForm : Form
 	private Label label10;
 	private TextBox txtGlobalUserIDMatchNextLevel;
 	private TextBox txtContractorNameMatchNextLevel;
-	private TextBox txtContractoreCoordMatchNextLevel;
+	private TextBox txtContractorCoordMatchNextLevel;
 	private TextBox txtContractorIDMatchNextLevel;
 	private Label lblContractorIDMatch;
 	private Label label14;
 	private Label lblContractorNameMatch;
-	private Label lblConstractorCoordMatch;
+	private Label lblContractorCoordMatch;
 	private Label lbNoKeyActive;
 	private Label lbCanUseGlobalKey;
-	private Label lblQueryNumber;
+	private Label lblRemainingKeys;
 	private ToolStripMenuItem ProductInfoMenuItem;
 	#endregion
 
-	private string ProgramPath = "";
-	private string ProgramKeyPath = "";
+	private string KeyFolderPath = "";
+	private string KeyFilePath = "";
 	private XDocument pXmlDocKeyBody = null;
 	private string CurrentLevel = "1";
 	public bool IsReadOnly = false;
@@ -75,15 +75,15 @@ private void MainForm_Load(object sender, EventArgs e)
     panel1.Visible = true;
     label11.Visible = true;
     
-    ProgramPath = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.MyKeys);
-    ProgramKeyPath = System.IO.Path.Combine(ProgramPath, StringDecryptor.KEY1);
-    bool exists = System.IO.Directory.Exists(ProgramPath);
+    KeyFolderPath = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.MyKeys);
+    KeyFilePath = System.IO.Path.Combine(KeyFolderPath, StringDecryptor.KEY1);
+    bool exists = System.IO.Directory.Exists(KeyFolderPath);
     if (!exists)
     {
-      System.IO.Directory.CreateDirectory(ProgramPath);
+      System.IO.Directory.CreateDirectory(KeyFolderPath);
     }
 
-    exists = System.IO.File.Exists(ProgramKeyPath);
+    exists = System.IO.File.Exists(KeyFilePath);
     if (!exists)
     {
       MessageBox.Show(StringDecryptor.MsgStartingError);
@@ -93,7 +93,7 @@ private void MainForm_Load(object sender, EventArgs e)
     {
       try
       {
-        pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( ProgramKeyPath ) );
+        pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( KeyFilePath ) );
         CurrentLevel = Get1SUserPolicyStatus();
         // проверить на последний уровень и отобразить соотв. интерфейс
         if ( CurrentLevel == "4")
@@ -103,8 +103,8 @@ private void MainForm_Load(object sender, EventArgs e)
 
         // Первая загрузка данных из файла ключей
         this.DisplayMenuState();
-        this.DisplayMenuState2();
-        this.DisplayMenuState3();
+        this.DisplayNextLevelContacts();
+        this.DisplayUserState();
             
       }
       catch
@@ -151,7 +151,7 @@ private void DisplayMenuState()
 		}
 	}
 
-	private void DisplayMenuState2()
+	private void DisplayNextLevelContacts()
 	{
 		// Пытаемся загрузить данные из секции NextLevelContacts на 1 уровень выше
 		// текущего если мы не достигли самого высокого
@@ -190,13 +190,13 @@ private void DisplayMenuState()
 						//if координаты не равно пустому полю вывести на форму
 						if( !string.IsNullOrEmpty(contractorCoordForNextLevel))
 						{
-								this.txtContractoreCoordNextLevel.Text = contractorCoordForNextLevel;
+								this.txtContractorCoordNextLevel.Text = contractorCoordForNextLevel;
 						}
 						else //скрыть поле
 						{
                 this.label10.Visible = false;
-								this.txtContractoreCoordNextLevel.Visible = false;
-                this.txtContractoreCoordNextLevel.Size = new Size(0,0);
+								this.txtContractorCoordNextLevel.Visible = false;
+                this.txtContractorCoordNextLevel.Size = new Size(0,0);
                 this.label13.Location = new Point(4,83);
                 this.txtGlobalUserIDToNextLevel.Location = new Point(61,83);
 						}
@@ -266,13 +266,13 @@ private void DisplayMenuState()
 						// if координаты не равно пустому полю вывести на форму
 						if( !string.IsNullOrEmpty(contractorCoordMatchForNextLevel))
 						{
-								this.txtContractoreCoordMatchNextLevel.Text = contractorCoordMatchForNextLevel;
+								this.txtContractorCoordMatchNextLevel.Text = contractorCoordMatchForNextLevel;
 						}
 						else // скрыть поле
 						{
-								this.lblConstractorCoordMatch.Visible = false;
-								this.txtContractoreCoordMatchNextLevel.Visible = false;
-								this.txtContractoreCoordMatchNextLevel.Size = new Size(0,0);
+								this.lblContractorCoordMatch.Visible = false;
+								this.txtContractorCoordMatchNextLevel.Visible = false;
+								this.txtContractorCoordMatchNextLevel.Size = new Size(0,0);
 								this.label14.Location = new Point(4,107);
 								this.txtGlobalUserIDMatchNextLevel.Location = new Point(61,107);
 						}
@@ -309,11 +309,11 @@ private void DisplayMenuState()
 	}
 
 
-	private void DisplayMenuState3()
+	private void DisplayUserState()
 	{
-		txtKeyDateByte15.Text = CurrentLevel;
+		txtCurrentLevel.Text = CurrentLevel;
 		label11.Text = StringDecryptor.TxtCurrentLevel + CurrentLevel + StringDecryptor.TxtCurrentLevelClosing;
-		lblQueryNumber.Text = GetProgramCounter();
+		lblRemainingKeys.Text = GetRemainingKeyCount();
 		txt1SGlobalUserID.Text = GetGlobalUserID();
 
 		if( ConfigFile.ReadEnabledFlag() )
@@ -421,32 +421,32 @@ private void DisplayMenuState()
   }
 
 
-  private string GetProgramCounter()
+  private string GetRemainingKeyCount()
   {
-    string editionCounter = "";
-    List<XElement> programCounterNumber;
+    string remainingKeys = "";
+    List<XElement> counter;
     if (CurrentLevel=="4") // Является последним уровнем?
-    { lblQueryNumber.Text = ""; return "";}
+    { lblRemainingKeys.Text = ""; return "";}
     try
     {
-        ProgramPath = System.IO.Path.Combine( Environment.CurrentDirectory, StringDecryptor.KeyDirectory );
-        ProgramKeyPath = System.IO.Path.Combine( ProgramPath, StringDecryptor.KeyFileName );
-        pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile(ProgramKeyPath) );
-      programCounterNumber = pXmlDocKeyBody.Root.Elements( StringDecryptor.WorkCounter ).Elements( StringDecryptor.WorkCounterPrefix + CurrentLevel ).Descendants().Select( par => par ).ToList();
-      Int32 availableCount = System.Convert.ToInt32( programCounterNumber.Where( par => par.Name == StringDecryptor.WorkCounterTotal ).Select( par => par.Value ).First() );
-      Int32 remainingCount = availableCount - System.Convert.ToInt32( programCounterNumber.Where( par => par.Name == StringDecryptor.WorkCounterUsed ).Select( par => par.Value ).First() );
-      editionCounter = remainingCount.ToString();
-      lblQueryNumber.ForeColor = editionCounter == "0" ? System.Drawing.Color.Red : System.Drawing.Color.Green;
+        KeyFolderPath = System.IO.Path.Combine( Environment.CurrentDirectory, StringDecryptor.KeyDirectory );
+        KeyFilePath = System.IO.Path.Combine( KeyFolderPath, StringDecryptor.KeyFileName );
+        pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile(KeyFilePath) );
+      counter = pXmlDocKeyBody.Root.Elements( StringDecryptor.WorkCounter ).Elements( StringDecryptor.WorkCounterPrefix + CurrentLevel ).Descendants().ToList();
+      Int32 availableCount = System.Convert.ToInt32( counter.Where( par => par.Name == StringDecryptor.WorkCounterTotal ).Select( par => par.Value ).First() );
+      Int32 remainingCount = availableCount - System.Convert.ToInt32( counter.Where( par => par.Name == StringDecryptor.WorkCounterUsed ).Select( par => par.Value ).First() );
+      remainingKeys = remainingCount.ToString();
+      lblRemainingKeys.ForeColor = remainingKeys == "0" ? System.Drawing.Color.Red : System.Drawing.Color.Green;
     }
     catch {
     MessageBox.Show( StringDecryptor.ProgCountErrorUpdate );
     }
-    return editionCounter;
+    return remainingKeys;
   }
 
   private string GetGlobalUserID()
   {
-    return pXmlDocKeyBody.Root.Elements( StringDecryptor.GlobalUserIDSection ).Select( par => par ).First().Value.ToString();
+    return pXmlDocKeyBody.Root.Elements( StringDecryptor.GlobalUserIDSection ).First().Value.ToString();
   }
 
   private void RequestKeyMenuItem_Click( object sender, EventArgs e )
@@ -454,8 +454,8 @@ private void DisplayMenuState()
     MainForm2 keyForm = new MainForm2();
     keyForm.CurrentValue = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( ProgramKeyPath ) );
-    lblQueryNumber.Text = GetProgramCounter();
+    pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( KeyFilePath ) );
+    lblRemainingKeys.Text = GetRemainingKeyCount();
   }
 
   private bool ActivateNextLevelKeyRequestFun(int currentLevel)
@@ -510,8 +510,8 @@ private void DisplayMenuState()
     keyForm.Revision = 2;
     keyForm.Token = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblQueryNumber.Text = GetProgramCounter();
-    lblQueryNumber.Refresh();
+    lblRemainingKeys.Text = GetRemainingKeyCount();
+    lblRemainingKeys.Refresh();
   }
 
   private void IssueLevel3KeyMenuItem_Click( object sender, EventArgs e )
@@ -520,8 +520,8 @@ private void DisplayMenuState()
     keyForm.Revision = 3;
     keyForm.Token = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblQueryNumber.Text = GetProgramCounter();
-    lblQueryNumber.Refresh();
+    lblRemainingKeys.Text = GetRemainingKeyCount();
+    lblRemainingKeys.Refresh();
   }
 
   private void IssueLevel4KeyMenuItem_Click( object sender, EventArgs e )
@@ -530,8 +530,8 @@ private void DisplayMenuState()
     keyForm.Revision = 4;
     keyForm.Token = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblQueryNumber.Text = GetProgramCounter();
-    lblQueryNumber.Refresh();
+    lblRemainingKeys.Text = GetRemainingKeyCount();
+    lblRemainingKeys.Refresh();
   }
 
   private void OpenLicense_Click( object sender, EventArgs e )
@@ -570,20 +570,20 @@ private void DisplayMenuState()
       .Elements( "ContractorKEY" + ( System.Convert.ToInt32(CurrentLevel)+1 ) ).Descendants()
       .Where( par => par.Name == "ID" ).First().Value.ToString().Trim();
 
-    String programID = pXmlDocKeyBody.Root.Elements( "programmID" ).Select( par => par ).First().Value.ToString().Trim();
+    String programID = pXmlDocKeyBody.Root.Elements( "programmID" ).First().Value.ToString().Trim();
 
     if( requiredLecGlobalContractorKey == contractorKey && programID == programCode )
     {
       // Применение политики - установка флага глоб разблокировки
       try
       {
-        this.ProgramPath = System.IO.Path.Combine( Environment.CurrentDirectory, "MyKeys" );
-        this.ProgramKeyPath = System.IO.Path.Combine( this.ProgramPath, "KEY1" );
+        this.KeyFolderPath = System.IO.Path.Combine( Environment.CurrentDirectory, "MyKeys" );
+        this.KeyFilePath = System.IO.Path.Combine( this.KeyFolderPath, "KEY1" );
 
         pXmlDocKeyBody.Root.Elements( "policy" ).Elements( "policyKEY" + keyLevel.ToString() ).Descendants().Where( par => par.Name == "Locked" ).First().Value = "false";
-        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
+        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), KeyFilePath );
         pXmlDocKeyBody.Root.Elements( "policy" ).Elements( "policyKEY" + ( keyLevel-1 ).ToString() ).Descendants().Where( par => par.Name == "GlobalUnLock" ).First().Value = "true";
-        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), ProgramKeyPath );
+        FileDecryptor.EncryptFile( pXmlDocKeyBody.ToString(), KeyFilePath );
         ConfigFile.SaveSetting( "false" );
 
         if( ConfigFile.ReadEnabledFlag() )
@@ -596,8 +596,8 @@ private void DisplayMenuState()
         CurrentLevel = Get1SUserPolicyStatus();
 
         this.DisplayMenuState();
-        this.DisplayMenuState2();
-        this.DisplayMenuState3();
+        this.DisplayNextLevelContacts();
+        this.DisplayUserState();
 
         MessageBox.Show( "Поздравляем! Ключ следующего уровня успешно активирован" );
       }
@@ -620,8 +620,8 @@ private void DisplayMenuState()
     infoForm.Version = System.Convert.ToInt32( Get1SUserPolicyStatus() );
     infoForm.Document = pXmlDocKeyBody;
     infoForm.ShowDialog();
-    this.DisplayMenuState2();
-    this.DisplayMenuState3();
+    this.DisplayNextLevelContacts();
+    this.DisplayUserState();
   }
 
   private void MenuAbout_Click( object sender, EventArgs e ){ new AboutBox().Show(); }
@@ -642,7 +642,7 @@ private void DisplayMenuState()
 	{
 		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
 		this.label1 = new Label();
-		this.txtKeyDateByte15 = new TextBox();
+		this.txtCurrentLevel = new TextBox();
 		this.label11 = new Label();
 		this.label9 = new Label();
 		this.txt1SGlobalUserID = new TextBox();
@@ -652,10 +652,10 @@ private void DisplayMenuState()
 		this.IssueLevel2KeyMenuItem = new ToolStripMenuItem();
 		this.IssueLevel3KeyMenuItem = new ToolStripMenuItem();
 		this.IssueLevel4KeyMenuItem = new ToolStripMenuItem();
-		this.SepraratorInfo = new ToolStripSeparator();
+		this.SeparatorInfo = new ToolStripSeparator();
 		this.OpenLicense = new ToolStripMenuItem();
 		this.MenuInfo = new ToolStripMenuItem();
-		this.SepraratorMenuExit = new ToolStripSeparator();
+		this.SeparatorMenuExit = new ToolStripSeparator();
 		this.ExitMenuItem = new ToolStripMenuItem();
 		this.MenuHelp = new ToolStripMenuItem();
 		this.ProductInfoMenuItem = new ToolStripMenuItem();
@@ -664,7 +664,7 @@ private void DisplayMenuState()
 		this.panel2 = new Panel();
 		this.txtGlobalUserIDToNextLevel = new TextBox();
 		this.txtContractorNameNextLevel = new TextBox();
-		this.txtContractoreCoordNextLevel = new TextBox();
+		this.txtContractorCoordNextLevel = new TextBox();
 		this.txtContractorIDNextLevel = new TextBox();
 		this.lblContractorID = new Label();
 		this.label13 = new Label();
@@ -673,18 +673,18 @@ private void DisplayMenuState()
 		this.label34 = new Label();
 		this.LoadKeyDialog = new OpenFileDialog();
 		this.HeaderPanel = new Panel();
-		this.lblQueryNumber = new Label();
+		this.lblRemainingKeys = new Label();
 		this.panel1 = new Panel();
 		this.lbNoKeyActive = new Label();
 		this.lbCanUseGlobalKey = new Label();
 		this.txtGlobalUserIDMatchNextLevel = new TextBox();
 		this.txtContractorNameMatchNextLevel = new TextBox();
-		this.txtContractoreCoordMatchNextLevel = new TextBox();
+		this.txtContractorCoordMatchNextLevel = new TextBox();
 		this.txtContractorIDMatchNextLevel = new TextBox();
 		this.lblContractorIDMatch = new Label();
 		this.label14 = new Label();
 		this.lblContractorNameMatch = new Label();
-		this.lblConstractorCoordMatch = new Label();
+		this.lblContractorCoordMatch = new Label();
 		this.label2 = new Label();
 		this.menuStrip.SuspendLayout();
 		this.panel2.SuspendLayout();
@@ -702,19 +702,19 @@ private void DisplayMenuState()
 		this.label1.TabIndex = 0;
 		this.label1.Text = StringDecryptor.Label1Text;
 		//
-		// txtKeyDateByte15
+		// txtCurrentLevel
 		//
-		this.txtKeyDateByte15.BorderStyle = BorderStyle.None;
-		this.txtKeyDateByte15.Font = new Font(StringDecryptor.KeyDateFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-		this.txtKeyDateByte15.ForeColor = Color.Black;
-		this.txtKeyDateByte15.Location = new Point(221, 31);
-		this.txtKeyDateByte15.Margin = new Padding(0);
-		this.txtKeyDateByte15.Name = StringDecryptor.KeyDateName;
-		this.txtKeyDateByte15.ReadOnly = true;
-		this.txtKeyDateByte15.Size = new Size(10, 14);
-		this.txtKeyDateByte15.TabIndex = 1;
-		this.txtKeyDateByte15.TabStop = false;
-		this.txtKeyDateByte15.TextAlign = HorizontalAlignment.Right;
+		this.txtCurrentLevel.BorderStyle = BorderStyle.None;
+		this.txtCurrentLevel.Font = new Font(StringDecryptor.CurrentLevelFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+		this.txtCurrentLevel.ForeColor = Color.Black;
+		this.txtCurrentLevel.Location = new Point(221, 31);
+		this.txtCurrentLevel.Margin = new Padding(0);
+		this.txtCurrentLevel.Name = StringDecryptor.CurrentLevelName;
+		this.txtCurrentLevel.ReadOnly = true;
+		this.txtCurrentLevel.Size = new Size(10, 14);
+		this.txtCurrentLevel.TabIndex = 1;
+		this.txtCurrentLevel.TabStop = false;
+		this.txtCurrentLevel.TextAlign = HorizontalAlignment.Right;
 		//
 		// label11
 		//
@@ -765,10 +765,10 @@ private void DisplayMenuState()
 			this.IssueLevel2KeyMenuItem,
 			this.IssueLevel3KeyMenuItem,
 			this.IssueLevel4KeyMenuItem,
-			this.SepraratorInfo,
+			this.SeparatorInfo,
 			this.OpenLicense,
 			this.MenuInfo,
-			this.SepraratorMenuExit,
+			this.SeparatorMenuExit,
 			this.ExitMenuItem});
 		this.MenuFile.Name = StringDecryptor.MenuFileName;
 		this.MenuFile.Size = new Size(48, 20);
@@ -802,10 +802,10 @@ private void DisplayMenuState()
 		this.IssueLevel4KeyMenuItem.Text = StringDecryptor.IssueLevel4KeyMenuItemText;
 		this.IssueLevel4KeyMenuItem.Click += new EventHandler(this.IssueLevel4KeyMenuItem_Click);
 		//
-		// SepraratorInfo
+		// SeparatorInfo
 		//
-		this.SepraratorInfo.Name = StringDecryptor.SepraratorInfoName;
-		this.SepraratorInfo.Size = new Size(177, 6);
+		this.SeparatorInfo.Name = StringDecryptor.SeparatorInfoName;
+		this.SeparatorInfo.Size = new Size(177, 6);
 		//
 		// OpenLicense
 		//
@@ -821,10 +821,10 @@ private void DisplayMenuState()
 		this.MenuInfo.Text = StringDecryptor.MenuInfoText;
 		this.MenuInfo.Click += new EventHandler(this.MenuInfo_Click);
 		//
-		// SepraratorMenuExit
+		// SeparatorMenuExit
 		//
-		this.SepraratorMenuExit.Name = StringDecryptor.SepraratorMenuExitName;
-		this.SepraratorMenuExit.Size = new Size(177, 6);
+		this.SeparatorMenuExit.Name = StringDecryptor.SeparatorMenuExitName;
+		this.SeparatorMenuExit.Size = new Size(177, 6);
 		//
 		// ExitMenuItem
 		//
@@ -870,7 +870,7 @@ private void DisplayMenuState()
 		this.panel2.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 		this.panel2.Controls.Add(this.txtGlobalUserIDToNextLevel);
 		this.panel2.Controls.Add(this.txtContractorNameNextLevel);
-		this.panel2.Controls.Add(this.txtContractoreCoordNextLevel);
+		this.panel2.Controls.Add(this.txtContractorCoordNextLevel);
 		this.panel2.Controls.Add(this.txtContractorIDNextLevel);
 		this.panel2.Controls.Add(this.lblContractorID);
 		this.panel2.Controls.Add(this.label13);
@@ -905,18 +905,18 @@ private void DisplayMenuState()
 		this.txtContractorNameNextLevel.TabIndex = 14;
 		this.txtContractorNameNextLevel.TabStop = false;
 		//
-		// txtContractoreCoordNextLevel
+		// txtContractorCoordNextLevel
 		//
-		this.txtContractoreCoordNextLevel.BorderStyle = BorderStyle.None;
-		this.txtContractoreCoordNextLevel.Font = new Font(StringDecryptor.ContractorCoordNextLevelFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-		this.txtContractoreCoordNextLevel.Location = new Point(61, 79);
-		this.txtContractoreCoordNextLevel.MaxLength = 31;
-		this.txtContractoreCoordNextLevel.MinimumSize = new Size(0, 16);
-		this.txtContractoreCoordNextLevel.Name = StringDecryptor.ContractorCoordNextLevelName;
-		this.txtContractoreCoordNextLevel.ReadOnly = true;
-		this.txtContractoreCoordNextLevel.Size = new Size(226, 14);
-		this.txtContractoreCoordNextLevel.TabIndex = 13;
-		this.txtContractoreCoordNextLevel.TabStop = false;
+		this.txtContractorCoordNextLevel.BorderStyle = BorderStyle.None;
+		this.txtContractorCoordNextLevel.Font = new Font(StringDecryptor.ContractorCoordNextLevelFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+		this.txtContractorCoordNextLevel.Location = new Point(61, 79);
+		this.txtContractorCoordNextLevel.MaxLength = 31;
+		this.txtContractorCoordNextLevel.MinimumSize = new Size(0, 16);
+		this.txtContractorCoordNextLevel.Name = StringDecryptor.ContractorCoordNextLevelName;
+		this.txtContractorCoordNextLevel.ReadOnly = true;
+		this.txtContractorCoordNextLevel.Size = new Size(226, 14);
+		this.txtContractorCoordNextLevel.TabIndex = 13;
+		this.txtContractorCoordNextLevel.TabStop = false;
 		//
 		// txtContractorIDNextLevel
 		//
@@ -984,9 +984,9 @@ private void DisplayMenuState()
 		//
 		// HeaderPanel
 		//
-		this.HeaderPanel.Controls.Add(this.lblQueryNumber);
+		this.HeaderPanel.Controls.Add(this.lblRemainingKeys);
 		this.HeaderPanel.Controls.Add(this.txt1SGlobalUserID);
-		this.HeaderPanel.Controls.Add(this.txtKeyDateByte15);
+		this.HeaderPanel.Controls.Add(this.txtCurrentLevel);
 		this.HeaderPanel.Controls.Add(this.label1);
 		this.HeaderPanel.Controls.Add(this.label11);
 		this.HeaderPanel.Controls.Add(this.label9);
@@ -996,15 +996,15 @@ private void DisplayMenuState()
 		this.HeaderPanel.Size = new Size(287, 72);
 		this.HeaderPanel.TabIndex = 8;
 		//
-		// lblQueryNumber
+		// lblRemainingKeys
 		//
-		this.lblQueryNumber.AutoSize = true;
-		this.lblQueryNumber.Font = new Font(StringDecryptor.QueryNumberFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-		this.lblQueryNumber.Location = new Point(222, 57);
-		this.lblQueryNumber.Margin = new Padding(0);
-		this.lblQueryNumber.Name = StringDecryptor.QueryNumberName;
-		this.lblQueryNumber.Size = new Size(0, 15);
-		this.lblQueryNumber.TabIndex = 6;
+		this.lblRemainingKeys.AutoSize = true;
+		this.lblRemainingKeys.Font = new Font(StringDecryptor.RemainingKeysFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+		this.lblRemainingKeys.Location = new Point(222, 57);
+		this.lblRemainingKeys.Margin = new Padding(0);
+		this.lblRemainingKeys.Name = StringDecryptor.RemainingKeysName;
+		this.lblRemainingKeys.Size = new Size(0, 15);
+		this.lblRemainingKeys.TabIndex = 6;
 		//
 		// panel1
 		//
@@ -1014,12 +1014,12 @@ private void DisplayMenuState()
 		this.panel1.Controls.Add(this.lbCanUseGlobalKey);
 		this.panel1.Controls.Add(this.txtGlobalUserIDMatchNextLevel);
 		this.panel1.Controls.Add(this.txtContractorNameMatchNextLevel);
-		this.panel1.Controls.Add(this.txtContractoreCoordMatchNextLevel);
+		this.panel1.Controls.Add(this.txtContractorCoordMatchNextLevel);
 		this.panel1.Controls.Add(this.txtContractorIDMatchNextLevel);
 		this.panel1.Controls.Add(this.lblContractorIDMatch);
 		this.panel1.Controls.Add(this.label14);
 		this.panel1.Controls.Add(this.lblContractorNameMatch);
-		this.panel1.Controls.Add(this.lblConstractorCoordMatch);
+		this.panel1.Controls.Add(this.lblContractorCoordMatch);
 		this.panel1.Controls.Add(this.label2);
 		this.panel1.Location = new Point(0, 255);
 		this.panel1.Name = StringDecryptor.Panel1Name;
@@ -1070,18 +1070,18 @@ private void DisplayMenuState()
 		this.txtContractorNameMatchNextLevel.TabIndex = 22;
 		this.txtContractorNameMatchNextLevel.TabStop = false;
 		//
-		// txtContractoreCoordMatchNextLevel
+		// txtContractorCoordMatchNextLevel
 		//
-		this.txtContractoreCoordMatchNextLevel.BorderStyle = BorderStyle.None;
-		this.txtContractoreCoordMatchNextLevel.Font = new Font(StringDecryptor.ContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
-		this.txtContractoreCoordMatchNextLevel.Location = new Point(61, 107);
-		this.txtContractoreCoordMatchNextLevel.MaxLength = 31;
-		this.txtContractoreCoordMatchNextLevel.MinimumSize = new Size(0, 16);
-		this.txtContractoreCoordMatchNextLevel.Name = StringDecryptor.ContractorCoordMatchName;
-		this.txtContractoreCoordMatchNextLevel.ReadOnly = true;
-		this.txtContractoreCoordMatchNextLevel.Size = new Size(226, 14);
-		this.txtContractoreCoordMatchNextLevel.TabIndex = 21;
-		this.txtContractoreCoordMatchNextLevel.TabStop = false;
+		this.txtContractorCoordMatchNextLevel.BorderStyle = BorderStyle.None;
+		this.txtContractorCoordMatchNextLevel.Font = new Font(StringDecryptor.ContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+		this.txtContractorCoordMatchNextLevel.Location = new Point(61, 107);
+		this.txtContractorCoordMatchNextLevel.MaxLength = 31;
+		this.txtContractorCoordMatchNextLevel.MinimumSize = new Size(0, 16);
+		this.txtContractorCoordMatchNextLevel.Name = StringDecryptor.ContractorCoordMatchName;
+		this.txtContractorCoordMatchNextLevel.ReadOnly = true;
+		this.txtContractorCoordMatchNextLevel.Size = new Size(226, 14);
+		this.txtContractorCoordMatchNextLevel.TabIndex = 21;
+		this.txtContractorCoordMatchNextLevel.TabStop = false;
 		//
 		// txtContractorIDMatchNextLevel
 		//
@@ -1126,15 +1126,15 @@ private void DisplayMenuState()
 		this.lblContractorNameMatch.TabIndex = 17;
 		this.lblContractorNameMatch.Text = StringDecryptor.LblContractorNameMatchText;
 		//
-		// lblConstractorCoordMatch
+		// lblContractorCoordMatch
 		//
-		this.lblConstractorCoordMatch.AutoSize = true;
-		this.lblConstractorCoordMatch.Font = new Font(StringDecryptor.LblContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
-		this.lblConstractorCoordMatch.Location = new Point(4, 107);
-		this.lblConstractorCoordMatch.Name = StringDecryptor.LblContractorCoordMatchName;
-		this.lblConstractorCoordMatch.Size = new Size(49, 15);
-		this.lblConstractorCoordMatch.TabIndex = 18;
-		this.lblConstractorCoordMatch.Text = StringDecryptor.LblContractorCoordMatchText;
+		this.lblContractorCoordMatch.AutoSize = true;
+		this.lblContractorCoordMatch.Font = new Font(StringDecryptor.LblContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+		this.lblContractorCoordMatch.Location = new Point(4, 107);
+		this.lblContractorCoordMatch.Name = StringDecryptor.LblContractorCoordMatchName;
+		this.lblContractorCoordMatch.Size = new Size(49, 15);
+		this.lblContractorCoordMatch.TabIndex = 18;
+		this.lblContractorCoordMatch.Text = StringDecryptor.LblContractorCoordMatchText;
 		//
 		// label2
 		//

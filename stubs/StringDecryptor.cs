@@ -50,6 +50,8 @@ public static class StringDecryptor
   public const string CounterItemPrefix = WorkCounterPrefix;
   public const string CounterSectionName = WorkCounter;
   public const string CounterValueName = WorkCounterUsed;
+  public const string CurrentLevelFont = nameof(CurrentLevelFont);
+  public const string CurrentLevelName = nameof(CurrentLevelName);
   public const string DataFileName = KEY1;
   public const string DataFolderName = MyKeys;
   public const string EmptyKey = "";
@@ -94,8 +96,6 @@ public static class StringDecryptor
   public const string KeyBlockedField = nameof(KeyBlockedField);
   public const string KeyBlockedPrefix = nameof(KeyBlockedPrefix);
   public const string KeyBlockedSection = nameof(KeyBlockedSection);
-  public const string KeyDateFont = nameof(KeyDateFont);
-  public const string KeyDateName = nameof(KeyDateName);
   public const string KeyDirectory = MyKeys;
   public const string KeyErrorMessage = nameof(KeyErrorMessage);
   public const string KeyFileName = KEY1;
@@ -237,8 +237,8 @@ public static class StringDecryptor
   public const string ProgCountErrorUpdate = nameof(ProgCountErrorUpdate);
   public const string PromptLabelName = nameof(PromptLabelName);
   public const string PromptLabelText = nameof(PromptLabelText);
-  public const string QueryNumberFont = nameof(QueryNumberFont);
-  public const string QueryNumberName = nameof(QueryNumberName);
+  public const string RemainingKeysFont = nameof(RemainingKeysFont);
+  public const string RemainingKeysName = nameof(RemainingKeysName);
   public const string RequestKeyFontName = nameof(RequestKeyFontName);
   public const string RequestKeyMenuItemName = nameof(RequestKeyMenuItemName);
   public const string RequestKeyMenuItemText = nameof(RequestKeyMenuItemText);
@@ -247,8 +247,8 @@ public static class StringDecryptor
   public const string SaveButtonText = nameof(SaveButtonText);
   public const string SavedPrefix = nameof(SavedPrefix);
   public const string SavedSuffix = nameof(SavedSuffix);
-  public const string SepraratorInfoName = nameof(SepraratorInfoName);
-  public const string SepraratorMenuExitName = nameof(SepraratorMenuExitName);
+  public const string SeparatorInfoName = nameof(SeparatorInfoName);
+  public const string SeparatorMenuExitName = nameof(SeparatorMenuExitName);
   public const string TxtCurrentLevel = nameof(TxtCurrentLevel);
   public const string TxtCurrentLevelClosing = nameof(TxtCurrentLevelClosing);
   public const string UnlimitedItemPrefix = nameof(UnlimitedItemPrefix);

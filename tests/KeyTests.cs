@@ -58,7 +58,7 @@ public class KeyTests
       app.Click(main, "IssueLevel2KeyMenuItem");
       Assert.Equal(StringDecryptor.SavedPrefix + "2" + StringDecryptor.SavedSuffix, Save(app, app.WaitForm<MainForm3>(), RequestKey));
       app.WaitFor(() => Application.OpenForms.OfType<MainForm3>().Any() ? null : main);
-      Assert.Equal("2", app.Ui(() => App.Control<Label>(main, StringDecryptor.QueryNumberName).Text));
+      Assert.Equal("2", app.Ui(() => App.Control<Label>(main, StringDecryptor.RemainingKeysName).Text));
     }
     Assert.Equal(IssuerID + "2" + RequestKey, FileDecryptor.DecryptFile(keyFile));
     Assert.Equal("3", Value(KeyFile.Read(issuer), "WorkCounter", "WorkCounterPrefix2", "WorkCounterUsed"));
@@ -68,7 +68,7 @@ public class KeyTests
     {
       MainForm main = app.WaitForm<MainForm>();
       Assert.StartsWith("Поздравляем!", Activate(app, main, keyFile));
-      Assert.Equal("2", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.KeyDateName).Text));
+      Assert.Equal("2", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.CurrentLevelName).Text));
       Assert.Equal("CONTRACTOR3", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.ContractorIDNextLevelName).Text));
       Assert.True(app.Ui(() => App.Item(main, "IssueLevel2KeyMenuItem").Enabled));
     }
@@ -159,7 +159,7 @@ public class KeyTests
       Assert.StartsWith("Данный ключ не подлежит активации", Activate(app, main, file));
       FileDecryptor.EncryptFile(IssuerID + "2" + "7890REQ1ISSU8901XXXX", file);
       Assert.StartsWith("Данный ключ не подлежит активации", Activate(app, main, file));
-      Assert.Equal("1", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.KeyDateName).Text));
+      Assert.Equal("1", app.Ui(() => App.Control<TextBox>(main, StringDecryptor.CurrentLevelName).Text));
     }
     Assert.Equal(key1, File.ReadAllBytes(KeyFile.PathIn(requester)));
   }
