@@ -508,7 +508,7 @@ private void DisplayMenuState()
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 2;
-    keyForm.Token = txt1SGlobalUserID.Text;
+    keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
     lblRemainingKeys.Refresh();
@@ -518,7 +518,7 @@ private void DisplayMenuState()
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 3;
-    keyForm.Token = txt1SGlobalUserID.Text;
+    keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
     lblRemainingKeys.Refresh();
@@ -528,7 +528,7 @@ private void DisplayMenuState()
   {
     MainForm3 keyForm = new MainForm3();
     keyForm.Revision = 4;
-    keyForm.Token = txt1SGlobalUserID.Text;
+    keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
     lblRemainingKeys.Refresh();

@@ -14,7 +14,7 @@ public class MainForm3 : Form
   private Label promptLabel;
   private Button cancelButton;
   private int revision;
-  private string token;
+  private string userID;
   private IContainer components = null;
 
   public int Revision
@@ -29,15 +29,15 @@ public class MainForm3 : Form
     }
   }
 
-  public string Token
+  public string UserID
   {
     get
     {
-      return this.token;
+      return this.userID;
     }
     set
     {
-      this.token = value;
+      this.userID = value;
     }
   }
 
@@ -64,33 +64,33 @@ public class MainForm3 : Form
       else
       {
         string dataPath = Path.Combine(Path.Combine(Environment.CurrentDirectory, StringDecryptor.DataFolderName), StringDecryptor.DataFileName);
-        XDocument xdocument1 = XDocument.Parse(FileDecryptor.DecryptFile(dataPath));
-        xdocument1.Root.Elements((XName) StringDecryptor.CheckSectionName).Elements((XName) (StringDecryptor.CheckItemPrefix + this.Revision.ToString())).Descendants().Where(par => par.Name == (XName) StringDecryptor.CheckValueName).First();
-        int used = Convert.ToInt32(xdocument1.Root.Elements((XName) StringDecryptor.UsedSectionName).Elements((XName) (StringDecryptor.UsedItemPrefix + this.Revision.ToString())).Descendants().Where(par => par.Name == (XName) StringDecryptor.UsedValueName).First().Value);
-        int limit = Convert.ToInt32(xdocument1.Root.Elements((XName) StringDecryptor.LimitSectionName).Elements((XName) (StringDecryptor.LimitItemPrefix + this.Revision.ToString())).Descendants().Where(par => par.Name == (XName) StringDecryptor.LimitValueName).First().Value);
-        bool unlimited = Convert.ToBoolean(xdocument1.Root.Elements((XName) StringDecryptor.UnlimitedSectionName).Elements((XName) (StringDecryptor.UnlimitedItemPrefix + this.Revision.ToString())).Descendants().Where(par => par.Name == (XName) StringDecryptor.UnlimitedValueName).First().Value);
+        XDocument keyDocument = XDocument.Parse(FileDecryptor.DecryptFile(dataPath));
+        keyDocument.Root.Elements(StringDecryptor.CheckSectionName).Elements(StringDecryptor.CheckItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CheckValueName).First();
+        int used = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.UsedSectionName).Elements(StringDecryptor.UsedItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UsedValueName).First().Value);
+        int limit = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.LimitSectionName).Elements(StringDecryptor.LimitItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.LimitValueName).First().Value);
+        bool unlimited = Convert.ToBoolean(keyDocument.Root.Elements(StringDecryptor.UnlimitedSectionName).Elements(StringDecryptor.UnlimitedItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UnlimitedValueName).First().Value);
         if (limit - used <= 0 && !unlimited && this.Revision != 4)
           MessageBox.Show(StringDecryptor.LimitReachedPrefix + this.Revision.ToString() + StringDecryptor.LimitReachedSuffix);
         else
         {
           string keyPart = "";
-          string tokenPrefix = this.Token.Remove(4);
+          string userIDPrefix = this.UserID.Remove(4);
           if (InputValidator.IsValidUrl(this.keyTextBox.Text))
           {
             string key = this.keyTextBox.Text;
-            switch (this.Revision - 2)
+            switch (this.Revision)
             {
-              case 0:
+              case 2:
                 keyPart = this.keyTextBox.Text.Remove(12).Remove(0, 8);
                 break;
-              case 1:
+              case 3:
                 keyPart = this.keyTextBox.Text.Remove(16).Remove(0, 12);
                 break;
-              case 2:
+              case 4:
                 keyPart = this.keyTextBox.Text.Remove(0, 16);
                 break;
             }
-            if (tokenPrefix == keyPart)
+            if (userIDPrefix == keyPart)
             {
               string keyFile = Path.Combine(Environment.CurrentDirectory, StringDecryptor.KeyFilePrefix + this.Revision.ToString());
               try
@@ -101,11 +101,11 @@ public class MainForm3 : Form
                     return;
                   File.Delete(keyFile);
                 }
-                FileDecryptor.EncryptFile(this.Token + this.Revision.ToString() + key, keyFile);
-                XElement counter = xdocument1.Root.Elements((XName) StringDecryptor.CounterSectionName).Elements((XName) (StringDecryptor.CounterItemPrefix + this.Revision.ToString())).Descendants().Where(par => par.Name == (XName) StringDecryptor.CounterValueName).First();
+                FileDecryptor.EncryptFile(this.UserID + this.Revision.ToString() + key, keyFile);
+                XElement counter = keyDocument.Root.Elements(StringDecryptor.CounterSectionName).Elements(StringDecryptor.CounterItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CounterValueName).First();
                 int count = Convert.ToInt32(counter.Value) + 1;
                 counter.Value = count.ToString();
-                FileDecryptor.EncryptFile(xdocument1.ToString(), dataPath);
+                FileDecryptor.EncryptFile(keyDocument.ToString(), dataPath);
                 MessageBox.Show(StringDecryptor.SavedPrefix + this.Revision.ToString() + StringDecryptor.SavedSuffix);
                 this.Close();
               }
