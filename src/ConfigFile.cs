@@ -17,24 +17,21 @@ public static class ConfigFile
 	{
 		
 		//Путь к папке
-		string path2 = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.ᜉ);
+		string folderPath = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.EnabledFlagFolder);
 		
 		//Путь к файлу
-		string path1 = System.IO.Path.Combine(path2, StringDecryptor.ᜋ);
+		string filePath = System.IO.Path.Combine(folderPath, StringDecryptor.EnabledFlagFile);
 		
 		//Загрузка XDocument из расшифрованного файла
-		XDocument xdoc = XDocument.Parse(FileDecryptor.DecryptFile(path1));
+		XDocument xdoc = XDocument.Parse(FileDecryptor.DecryptFile(filePath));
 		
-		IEnumerable<XElement> xconfigs = xdoc.Root.Elements(StringDecryptor.ᜍ);
+		IEnumerable<XElement> xconfigs = xdoc.Root.Elements(StringDecryptor.EnabledFlagElement);
 
 		// First() throws if no matching element exists; Convert.ToBoolean throws unless the text
 		// is "true" or "false", ignoring case.
-		bool mvflag = System.Convert.ToBoolean(xconfigs.Select(par => par
-		).First().Value.ToString()
+		bool enabled = System.Convert.ToBoolean(xconfigs.First().Value.ToString());
 
-		);
-
-		return mvflag;
+		return enabled;
 		
 
 	}
@@ -43,22 +40,21 @@ public static class ConfigFile
 	{
 
 		//Путь к папке
-		string path2 = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.ᜏ);
+		string folderPath = System.IO.Path.Combine(Environment.CurrentDirectory, StringDecryptor.SettingFolder);
 
 		//Путь к файлу
-		string path1 = System.IO.Path.Combine(path2, StringDecryptor.ᜑ);
+		string filePath = System.IO.Path.Combine(folderPath, StringDecryptor.SettingFile);
 		
 		//Загрузка XDocument из расшифрованного файла
-		XDocument xdoc = XDocument.Parse(FileDecryptor.DecryptFile(path1));
+		XDocument xdoc = XDocument.Parse(FileDecryptor.DecryptFile(filePath));
 		
-		IEnumerable<XElement> xconfigs = xdoc.Root.Elements(StringDecryptor.l);
+		IEnumerable<XElement> xconfigs = xdoc.Root.Elements(StringDecryptor.SettingElement);
 
 		// Only the first matching element changes; others keep their values.
-		xconfigs.Select(par => par
-		).First().Value = value;
+		xconfigs.First().Value = value;
 
 		// Writing the whole document back re-encrypts it in place.
-		FileDecryptor.EncryptFile(xdoc.ToString(), path1);
+		FileDecryptor.EncryptFile(xdoc.ToString(), filePath);
 		
 }
 

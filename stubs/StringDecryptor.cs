@@ -56,6 +56,9 @@ public static class StringDecryptor
   public const string DataFolderName = MyKeys;
   public const string EmptyKey = "";
   public const string EmptyKeyMessage = nameof(EmptyKeyMessage);
+  public const string EnabledFlagElement = SettingElement;
+  public const string EnabledFlagFile = KEY1;
+  public const string EnabledFlagFolder = MyKeys;
   public const string ErrorNextLevelContacts = nameof(ErrorNextLevelContacts);
   public const string ErrorNextLevelContactsMatch = nameof(ErrorNextLevelContactsMatch);
   public const string ErrorPrefix = nameof(ErrorPrefix);
@@ -249,6 +252,9 @@ public static class StringDecryptor
   public const string SavedSuffix = nameof(SavedSuffix);
   public const string SeparatorInfoName = nameof(SeparatorInfoName);
   public const string SeparatorMenuExitName = nameof(SeparatorMenuExitName);
+  public const string SettingElement = nameof(SettingElement);
+  public const string SettingFile = KEY1;
+  public const string SettingFolder = MyKeys;
   public const string TxtCurrentLevel = nameof(TxtCurrentLevel);
   public const string TxtCurrentLevelClosing = nameof(TxtCurrentLevelClosing);
   public const string UnlimitedItemPrefix = nameof(UnlimitedItemPrefix);
@@ -265,10 +271,4 @@ public static class StringDecryptor
   public const string WrongKeyCaption = nameof(WrongKeyCaption);
   public const string WrongKeyPrefix = nameof(WrongKeyPrefix);
   public const string WrongKeySuffix = nameof(WrongKeySuffix);
-  public const string l = nameof(l);
-  public const string ᜉ = MyKeys;
-  public const string ᜋ = KEY1;
-  public const string ᜍ = l;
-  public const string ᜏ = MyKeys;
-  public const string ᜑ = KEY1;
 }

@@ -11,7 +11,7 @@ public static class KeyFile
     return new XDocument(new XElement("root",
       new XElement("GlobalUserIDSection", id),
       new XElement("programmID", programmID),
-      new XElement("l", "false"),
+      new XElement("SettingElement", "false"),
       new XElement("policy", levels.Select(n => new XElement("policyKEY" + n,
         new XElement("Locked", n > level ? "true" : "false"), new XElement("GlobalUnLock", "false")))),
       new XElement("NextLevelContacts", levels.Select(n => new XElement("ContractorKEY" + n,

@@ -75,7 +75,7 @@ public class KeyTests
     XDocument activated = KeyFile.Read(requester);
     Assert.Equal("false", Value(activated, "policy", "policyKEY2", "Locked"));
     Assert.Equal("true", Value(activated, "policy", "policyKEY1", "GlobalUnLock"));
-    Assert.Equal("false", activated.Root.Element("l").Value);
+    Assert.Equal("false", activated.Root.Element("SettingElement").Value);
   }
 
   [Fact]
@@ -91,7 +91,7 @@ public class KeyTests
       Assert.Contains(nameof(ResourceText.GetHeadingText), app.Ui(() => App.Control<RichTextBox>(info, StringDecryptor.InfoTextBoxName).Text));
       app.Ui(App.Control<Button>(info, StringDecryptor.CloseButtonName).PerformClick);
       Assert.True(app.Ui(() => App.Item(main, "MenuInfo").Enabled && !panel1.Visible));
-      Assert.Equal("false", KeyFile.Read(folder).Root.Element("l").Value);
+      Assert.Equal("false", KeyFile.Read(folder).Root.Element("SettingElement").Value);
 
       app.Click(main, "MenuInfo");
       info = app.WaitForm<InfoForm>();
@@ -108,7 +108,7 @@ public class KeyTests
         Assert.Equal("Global2", App.Control<TextBox>(main, StringDecryptor.GlobalUserIDMatchName).Text);
       });
     }
-    Assert.Equal("true", KeyFile.Read(folder).Root.Element("l").Value);
+    Assert.Equal("true", KeyFile.Read(folder).Root.Element("SettingElement").Value);
   }
 
   [Fact]
