@@ -75,7 +75,7 @@ public class MainForm3 : Form
         {
           string keyPart = "";
           string userIDPrefix = this.UserID.Remove(4);
-          if (InputValidator.IsValidUrl(this.keyTextBox.Text))
+          if (InputValidator.IsValidKey(this.keyTextBox.Text))
           {
             string key = this.keyTextBox.Text;
             switch (this.Revision)
