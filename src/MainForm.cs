@@ -452,7 +452,7 @@ private void DisplayMenuState()
   private void RequestKeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm2 keyForm = new MainForm2();
-    keyForm.CurrentValue = txt1SGlobalUserID.Text;
+    keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( KeyFilePath ) );
     lblRemainingKeys.Text = GetRemainingKeyCount();

@@ -10,18 +10,18 @@ public class MainForm2 : Form
   private TextBox requestKeyTextBox;
   private Button buildKeyButton;
   private Button closeButton;
-  private string currentValue;
+  private string userID;
   private IContainer components = null;
 
-  public string CurrentValue
+  public string UserID
   {
     get
     {
-      return this.currentValue;
+      return this.userID;
     }
     set
     {
-      this.currentValue = value;
+      this.userID = value;
     }
   }
 
@@ -32,12 +32,12 @@ public class MainForm2 : Form
 
   private void MainForm2_Load(object sender, EventArgs e)
   {
-    this.idTextBox.Text = this.CurrentValue;
+    this.idTextBox.Text = this.UserID;
   }
 
   private void BuildKeyButton_Click(object sender, EventArgs e)
   {
-    this.requestKeyTextBox.Text = KeyGenerator.BuildKey(this.CurrentValue, this.mailTextBox.Text);
+    this.requestKeyTextBox.Text = KeyGenerator.BuildKey(this.UserID, this.mailTextBox.Text);
   }
 
   private void CloseButton_Click(object sender, EventArgs e)
