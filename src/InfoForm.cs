@@ -9,19 +9,19 @@ public class InfoForm : Form
   private Button confirmButton;
   private Button closeButton;
   private RichTextBox infoTextBox;
-  private int version;
+  private int level;
   private XDocument document;
   private IContainer components = null;
 
-  public int Version
+  public int Level
   {
     get
     {
-      return this.version;
+      return this.level;
     }
     set
     {
-      this.version = value;
+      this.level = value;
     }
   }
 

@@ -507,7 +507,7 @@ private void DisplayMenuState()
   private void IssueLevel2KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.Revision = 2;
+    keyForm.KeyLevel = 2;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
@@ -517,7 +517,7 @@ private void DisplayMenuState()
   private void IssueLevel3KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.Revision = 3;
+    keyForm.KeyLevel = 3;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
@@ -527,7 +527,7 @@ private void DisplayMenuState()
   private void IssueLevel4KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.Revision = 4;
+    keyForm.KeyLevel = 4;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     lblRemainingKeys.Text = GetRemainingKeyCount();
@@ -617,7 +617,7 @@ private void DisplayMenuState()
     MenuInfo.Enabled = false;
     InfoForm infoForm = new InfoForm();
     infoForm.Owner = this;
-    infoForm.Version = System.Convert.ToInt32( Get1SUserPolicyStatus() );
+    infoForm.Level = System.Convert.ToInt32( Get1SUserPolicyStatus() );
     infoForm.Document = pXmlDocKeyBody;
     infoForm.ShowDialog();
     this.DisplayNextLevelContacts();
