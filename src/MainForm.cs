@@ -565,14 +565,14 @@ private void DisplayMenuState()
       return;
     }
 
-    //Поиск в NextLevelContacts ContractorKEY ==> requiredLecGlobalContractorKey
-    String requiredLecGlobalContractorKey = pXmlDocKeyBody.Root.Elements( "NextLevelContacts" )
+    //Поиск в NextLevelContacts ContractorKEY ==> requiredContractorKey
+    String requiredContractorKey = pXmlDocKeyBody.Root.Elements( "NextLevelContacts" )
       .Elements( "ContractorKEY" + ( System.Convert.ToInt32(CurrentLevel)+1 ) ).Descendants()
       .Where( par => par.Name == "ID" ).First().Value.ToString().Trim();
 
     String programID = pXmlDocKeyBody.Root.Elements( "programmID" ).First().Value.ToString().Trim();
 
-    if( requiredLecGlobalContractorKey == contractorKey && programID == programCode )
+    if( requiredContractorKey == contractorKey && programID == programCode )
     {
       // Применение политики - установка флага глоб разблокировки
       try
