@@ -9,19 +9,19 @@ public class InfoForm : Form
   private Button confirmButton;
   private Button closeButton;
   private RichTextBox infoTextBox;
-  private int level;
+  private int version;
   private XDocument document;
   private IContainer components = null;
 
-  public int Level
+  public int Version
   {
     get
     {
-      return this.level;
+      return this.version;
     }
     set
     {
-      this.level = value;
+      this.version = value;
     }
   }
 

@@ -7,7 +7,7 @@ public static class KeyGenerator
 {
     public static string BuildKey(string ID, string UserMail)
     {
-        byte[] mailBytes;
+        byte[] temp = new byte[4];
         string result = "";
         if(UserMail.Length==0)
         {
@@ -17,11 +17,11 @@ public static class KeyGenerator
         try
         {
 
-            mailBytes = System.Text.Encoding.UTF8.GetBytes(UserMail.Remove(4));
-            result = mailBytes[0].ToString().Remove(0, mailBytes[0].ToString().Length - 1);
-            result = result + mailBytes[1].ToString().Remove(0, mailBytes[1].ToString().Length - 1);
-            result = result + mailBytes[2].ToString().Remove(0, mailBytes[2].ToString().Length - 1);
-            result = result + mailBytes[3].ToString().Remove(0, mailBytes[3].ToString().Length - 1);
+            temp = System.Text.Encoding.UTF8.GetBytes(UserMail.Remove(4));
+            result = temp[0].ToString().Remove(0, temp[0].ToString().Length - 1);
+            result = result + temp[1].ToString().Remove(0, temp[1].ToString().Length - 1);
+            result = result + temp[2].ToString().Remove(0, temp[2].ToString().Length - 1);
+            result = result + temp[3].ToString().Remove(0, temp[3].ToString().Length - 1);
         }
         catch (Exception ex)
         {

@@ -20,10 +20,10 @@ public class MainForm : Form
 	private ToolStripMenuItem IssueLevel2KeyMenuItem;
 	private ToolStripMenuItem IssueLevel3KeyMenuItem;
 	private ToolStripMenuItem IssueLevel4KeyMenuItem;
-	private ToolStripSeparator SeparatorInfo;
+	private ToolStripSeparator SepraratorInfo;
 	private ToolStripMenuItem OpenLicense;
 	private ToolStripMenuItem MenuInfo;
-	private ToolStripSeparator SeparatorMenuExit;
+	private ToolStripSeparator SepraratorMenuExit;
 	private ToolStripMenuItem ExitMenuItem;
 	private ToolStripMenuItem MenuHelp;
 	private ToolStripMenuItem MenuAbout;
@@ -36,7 +36,7 @@ public class MainForm : Form
 	private Label label2;
 	private TextBox txtGlobalUserIDToNextLevel;
 	private TextBox txtContractorNameNextLevel;
-	private TextBox txtContractorCoordNextLevel;
+	private TextBox txtContractoreCoordNextLevel;
 	private TextBox txtContractorIDNextLevel;
 	private Label lblContractorID;
 	private Label label13;
@@ -44,15 +44,15 @@ public class MainForm : Form
 	private Label label10;
 	private TextBox txtGlobalUserIDMatchNextLevel;
 	private TextBox txtContractorNameMatchNextLevel;
-	private TextBox txtContractorCoordMatchNextLevel;
+	private TextBox txtContractoreCoordMatchNextLevel;
 	private TextBox txtContractorIDMatchNextLevel;
 	private Label lblContractorIDMatch;
 	private Label label14;
 	private Label lblContractorNameMatch;
-	private Label lblContractorCoordMatch;
+	private Label lblConstractorCoordMatch;
 	private Label lbNoKeyActive;
 	private Label lbCanUseGlobalKey;
-	private Label lblRemainingKeys;
+	private Label lblQueryNumber;
 	private ToolStripMenuItem ProductInfoMenuItem;
 	#endregion
 
@@ -190,13 +190,13 @@ private void DisplayMenuState()
 						//if координаты не равно пустому полю вывести на форму
 						if( !string.IsNullOrEmpty(contractorCoordForNextLevel))
 						{
-								this.txtContractorCoordNextLevel.Text = contractorCoordForNextLevel;
+								this.txtContractoreCoordNextLevel.Text = contractorCoordForNextLevel;
 						}
 						else //скрыть поле
 						{
                 this.label10.Visible = false;
-								this.txtContractorCoordNextLevel.Visible = false;
-                this.txtContractorCoordNextLevel.Size = new Size(0,0);
+								this.txtContractoreCoordNextLevel.Visible = false;
+                this.txtContractoreCoordNextLevel.Size = new Size(0,0);
                 this.label13.Location = new Point(4,83);
                 this.txtGlobalUserIDToNextLevel.Location = new Point(61,83);
 						}
@@ -266,13 +266,13 @@ private void DisplayMenuState()
 						// if координаты не равно пустому полю вывести на форму
 						if( !string.IsNullOrEmpty(contractorCoordMatchForNextLevel))
 						{
-								this.txtContractorCoordMatchNextLevel.Text = contractorCoordMatchForNextLevel;
+								this.txtContractoreCoordMatchNextLevel.Text = contractorCoordMatchForNextLevel;
 						}
 						else // скрыть поле
 						{
-								this.lblContractorCoordMatch.Visible = false;
-								this.txtContractorCoordMatchNextLevel.Visible = false;
-								this.txtContractorCoordMatchNextLevel.Size = new Size(0,0);
+								this.lblConstractorCoordMatch.Visible = false;
+								this.txtContractoreCoordMatchNextLevel.Visible = false;
+								this.txtContractoreCoordMatchNextLevel.Size = new Size(0,0);
 								this.label14.Location = new Point(4,107);
 								this.txtGlobalUserIDMatchNextLevel.Location = new Point(61,107);
 						}
@@ -313,7 +313,7 @@ private void DisplayMenuState()
 	{
 		txtCurrentLevel.Text = CurrentLevel;
 		label11.Text = StringDecryptor.TxtCurrentLevel + CurrentLevel + StringDecryptor.TxtCurrentLevelClosing;
-		lblRemainingKeys.Text = GetRemainingKeyCount();
+		lblQueryNumber.Text = GetProgramCounter();
 		txt1SGlobalUserID.Text = GetGlobalUserID();
 
 		if( ConfigFile.ReadEnabledFlag() )
@@ -421,22 +421,22 @@ private void DisplayMenuState()
   }
 
 
-  private string GetRemainingKeyCount()
+  private string GetProgramCounter()
   {
     string remainingKeys = "";
-    List<XElement> counter;
+    List<XElement> programCounterNumber;
     if (CurrentLevel=="4") // Является последним уровнем?
-    { lblRemainingKeys.Text = ""; return "";}
+    { lblQueryNumber.Text = ""; return "";}
     try
     {
         KeyFolderPath = System.IO.Path.Combine( Environment.CurrentDirectory, StringDecryptor.KeyDirectory );
         KeyFilePath = System.IO.Path.Combine( KeyFolderPath, StringDecryptor.KeyFileName );
         pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile(KeyFilePath) );
-      counter = pXmlDocKeyBody.Root.Elements( StringDecryptor.WorkCounter ).Elements( StringDecryptor.WorkCounterPrefix + CurrentLevel ).Descendants().ToList();
-      Int32 availableCount = System.Convert.ToInt32( counter.Where( par => par.Name == StringDecryptor.WorkCounterTotal ).Select( par => par.Value ).First() );
-      Int32 remainingCount = availableCount - System.Convert.ToInt32( counter.Where( par => par.Name == StringDecryptor.WorkCounterUsed ).Select( par => par.Value ).First() );
+      programCounterNumber = pXmlDocKeyBody.Root.Elements( StringDecryptor.WorkCounter ).Elements( StringDecryptor.WorkCounterPrefix + CurrentLevel ).Descendants().ToList();
+      Int32 availableCount = System.Convert.ToInt32( programCounterNumber.Where( par => par.Name == StringDecryptor.WorkCounterTotal ).Select( par => par.Value ).First() );
+      Int32 remainingCount = availableCount - System.Convert.ToInt32( programCounterNumber.Where( par => par.Name == StringDecryptor.WorkCounterUsed ).Select( par => par.Value ).First() );
       remainingKeys = remainingCount.ToString();
-      lblRemainingKeys.ForeColor = remainingKeys == "0" ? System.Drawing.Color.Red : System.Drawing.Color.Green;
+      lblQueryNumber.ForeColor = remainingKeys == "0" ? System.Drawing.Color.Red : System.Drawing.Color.Green;
     }
     catch {
     MessageBox.Show( StringDecryptor.ProgCountErrorUpdate );
@@ -455,7 +455,7 @@ private void DisplayMenuState()
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
     pXmlDocKeyBody = XDocument.Parse( FileDecryptor.DecryptFile( KeyFilePath ) );
-    lblRemainingKeys.Text = GetRemainingKeyCount();
+    lblQueryNumber.Text = GetProgramCounter();
   }
 
   private bool ActivateNextLevelKeyRequestFun(int currentLevel)
@@ -507,31 +507,31 @@ private void DisplayMenuState()
   private void IssueLevel2KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.KeyLevel = 2;
+    keyForm.Revision = 2;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblRemainingKeys.Text = GetRemainingKeyCount();
-    lblRemainingKeys.Refresh();
+    lblQueryNumber.Text = GetProgramCounter();
+    lblQueryNumber.Refresh();
   }
 
   private void IssueLevel3KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.KeyLevel = 3;
+    keyForm.Revision = 3;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblRemainingKeys.Text = GetRemainingKeyCount();
-    lblRemainingKeys.Refresh();
+    lblQueryNumber.Text = GetProgramCounter();
+    lblQueryNumber.Refresh();
   }
 
   private void IssueLevel4KeyMenuItem_Click( object sender, EventArgs e )
   {
     MainForm3 keyForm = new MainForm3();
-    keyForm.KeyLevel = 4;
+    keyForm.Revision = 4;
     keyForm.UserID = txt1SGlobalUserID.Text;
     keyForm.ShowDialog();
-    lblRemainingKeys.Text = GetRemainingKeyCount();
-    lblRemainingKeys.Refresh();
+    lblQueryNumber.Text = GetProgramCounter();
+    lblQueryNumber.Refresh();
   }
 
   private void OpenLicense_Click( object sender, EventArgs e )
@@ -565,14 +565,14 @@ private void DisplayMenuState()
       return;
     }
 
-    //Поиск в NextLevelContacts ContractorKEY ==> requiredContractorKey
-    String requiredContractorKey = pXmlDocKeyBody.Root.Elements( "NextLevelContacts" )
+    //Поиск в NextLevelContacts ContractorKEY ==> requiredLecGlobalContractorKey
+    String requiredLecGlobalContractorKey = pXmlDocKeyBody.Root.Elements( "NextLevelContacts" )
       .Elements( "ContractorKEY" + ( System.Convert.ToInt32(CurrentLevel)+1 ) ).Descendants()
       .Where( par => par.Name == "ID" ).First().Value.ToString().Trim();
 
     String programID = pXmlDocKeyBody.Root.Elements( "programmID" ).First().Value.ToString().Trim();
 
-    if( requiredContractorKey == contractorKey && programID == programCode )
+    if( requiredLecGlobalContractorKey == contractorKey && programID == programCode )
     {
       // Применение политики - установка флага глоб разблокировки
       try
@@ -617,7 +617,7 @@ private void DisplayMenuState()
     MenuInfo.Enabled = false;
     InfoForm infoForm = new InfoForm();
     infoForm.Owner = this;
-    infoForm.Level = System.Convert.ToInt32( Get1SUserPolicyStatus() );
+    infoForm.Version = System.Convert.ToInt32( Get1SUserPolicyStatus() );
     infoForm.Document = pXmlDocKeyBody;
     infoForm.ShowDialog();
     this.DisplayNextLevelContacts();
@@ -652,10 +652,10 @@ private void DisplayMenuState()
 		this.IssueLevel2KeyMenuItem = new ToolStripMenuItem();
 		this.IssueLevel3KeyMenuItem = new ToolStripMenuItem();
 		this.IssueLevel4KeyMenuItem = new ToolStripMenuItem();
-		this.SeparatorInfo = new ToolStripSeparator();
+		this.SepraratorInfo = new ToolStripSeparator();
 		this.OpenLicense = new ToolStripMenuItem();
 		this.MenuInfo = new ToolStripMenuItem();
-		this.SeparatorMenuExit = new ToolStripSeparator();
+		this.SepraratorMenuExit = new ToolStripSeparator();
 		this.ExitMenuItem = new ToolStripMenuItem();
 		this.MenuHelp = new ToolStripMenuItem();
 		this.ProductInfoMenuItem = new ToolStripMenuItem();
@@ -664,7 +664,7 @@ private void DisplayMenuState()
 		this.panel2 = new Panel();
 		this.txtGlobalUserIDToNextLevel = new TextBox();
 		this.txtContractorNameNextLevel = new TextBox();
-		this.txtContractorCoordNextLevel = new TextBox();
+		this.txtContractoreCoordNextLevel = new TextBox();
 		this.txtContractorIDNextLevel = new TextBox();
 		this.lblContractorID = new Label();
 		this.label13 = new Label();
@@ -673,18 +673,18 @@ private void DisplayMenuState()
 		this.label34 = new Label();
 		this.LoadKeyDialog = new OpenFileDialog();
 		this.HeaderPanel = new Panel();
-		this.lblRemainingKeys = new Label();
+		this.lblQueryNumber = new Label();
 		this.panel1 = new Panel();
 		this.lbNoKeyActive = new Label();
 		this.lbCanUseGlobalKey = new Label();
 		this.txtGlobalUserIDMatchNextLevel = new TextBox();
 		this.txtContractorNameMatchNextLevel = new TextBox();
-		this.txtContractorCoordMatchNextLevel = new TextBox();
+		this.txtContractoreCoordMatchNextLevel = new TextBox();
 		this.txtContractorIDMatchNextLevel = new TextBox();
 		this.lblContractorIDMatch = new Label();
 		this.label14 = new Label();
 		this.lblContractorNameMatch = new Label();
-		this.lblContractorCoordMatch = new Label();
+		this.lblConstractorCoordMatch = new Label();
 		this.label2 = new Label();
 		this.menuStrip.SuspendLayout();
 		this.panel2.SuspendLayout();
@@ -765,10 +765,10 @@ private void DisplayMenuState()
 			this.IssueLevel2KeyMenuItem,
 			this.IssueLevel3KeyMenuItem,
 			this.IssueLevel4KeyMenuItem,
-			this.SeparatorInfo,
+			this.SepraratorInfo,
 			this.OpenLicense,
 			this.MenuInfo,
-			this.SeparatorMenuExit,
+			this.SepraratorMenuExit,
 			this.ExitMenuItem});
 		this.MenuFile.Name = StringDecryptor.MenuFileName;
 		this.MenuFile.Size = new Size(48, 20);
@@ -802,10 +802,10 @@ private void DisplayMenuState()
 		this.IssueLevel4KeyMenuItem.Text = StringDecryptor.IssueLevel4KeyMenuItemText;
 		this.IssueLevel4KeyMenuItem.Click += new EventHandler(this.IssueLevel4KeyMenuItem_Click);
 		//
-		// SeparatorInfo
+		// SepraratorInfo
 		//
-		this.SeparatorInfo.Name = StringDecryptor.SeparatorInfoName;
-		this.SeparatorInfo.Size = new Size(177, 6);
+		this.SepraratorInfo.Name = StringDecryptor.SepraratorInfoName;
+		this.SepraratorInfo.Size = new Size(177, 6);
 		//
 		// OpenLicense
 		//
@@ -821,10 +821,10 @@ private void DisplayMenuState()
 		this.MenuInfo.Text = StringDecryptor.MenuInfoText;
 		this.MenuInfo.Click += new EventHandler(this.MenuInfo_Click);
 		//
-		// SeparatorMenuExit
+		// SepraratorMenuExit
 		//
-		this.SeparatorMenuExit.Name = StringDecryptor.SeparatorMenuExitName;
-		this.SeparatorMenuExit.Size = new Size(177, 6);
+		this.SepraratorMenuExit.Name = StringDecryptor.SepraratorMenuExitName;
+		this.SepraratorMenuExit.Size = new Size(177, 6);
 		//
 		// ExitMenuItem
 		//
@@ -870,7 +870,7 @@ private void DisplayMenuState()
 		this.panel2.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 		this.panel2.Controls.Add(this.txtGlobalUserIDToNextLevel);
 		this.panel2.Controls.Add(this.txtContractorNameNextLevel);
-		this.panel2.Controls.Add(this.txtContractorCoordNextLevel);
+		this.panel2.Controls.Add(this.txtContractoreCoordNextLevel);
 		this.panel2.Controls.Add(this.txtContractorIDNextLevel);
 		this.panel2.Controls.Add(this.lblContractorID);
 		this.panel2.Controls.Add(this.label13);
@@ -905,18 +905,18 @@ private void DisplayMenuState()
 		this.txtContractorNameNextLevel.TabIndex = 14;
 		this.txtContractorNameNextLevel.TabStop = false;
 		//
-		// txtContractorCoordNextLevel
+		// txtContractoreCoordNextLevel
 		//
-		this.txtContractorCoordNextLevel.BorderStyle = BorderStyle.None;
-		this.txtContractorCoordNextLevel.Font = new Font(StringDecryptor.ContractorCoordNextLevelFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-		this.txtContractorCoordNextLevel.Location = new Point(61, 79);
-		this.txtContractorCoordNextLevel.MaxLength = 31;
-		this.txtContractorCoordNextLevel.MinimumSize = new Size(0, 16);
-		this.txtContractorCoordNextLevel.Name = StringDecryptor.ContractorCoordNextLevelName;
-		this.txtContractorCoordNextLevel.ReadOnly = true;
-		this.txtContractorCoordNextLevel.Size = new Size(226, 14);
-		this.txtContractorCoordNextLevel.TabIndex = 13;
-		this.txtContractorCoordNextLevel.TabStop = false;
+		this.txtContractoreCoordNextLevel.BorderStyle = BorderStyle.None;
+		this.txtContractoreCoordNextLevel.Font = new Font(StringDecryptor.ContractorCoordNextLevelFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+		this.txtContractoreCoordNextLevel.Location = new Point(61, 79);
+		this.txtContractoreCoordNextLevel.MaxLength = 31;
+		this.txtContractoreCoordNextLevel.MinimumSize = new Size(0, 16);
+		this.txtContractoreCoordNextLevel.Name = StringDecryptor.ContractorCoordNextLevelName;
+		this.txtContractoreCoordNextLevel.ReadOnly = true;
+		this.txtContractoreCoordNextLevel.Size = new Size(226, 14);
+		this.txtContractoreCoordNextLevel.TabIndex = 13;
+		this.txtContractoreCoordNextLevel.TabStop = false;
 		//
 		// txtContractorIDNextLevel
 		//
@@ -984,7 +984,7 @@ private void DisplayMenuState()
 		//
 		// HeaderPanel
 		//
-		this.HeaderPanel.Controls.Add(this.lblRemainingKeys);
+		this.HeaderPanel.Controls.Add(this.lblQueryNumber);
 		this.HeaderPanel.Controls.Add(this.txt1SGlobalUserID);
 		this.HeaderPanel.Controls.Add(this.txtCurrentLevel);
 		this.HeaderPanel.Controls.Add(this.label1);
@@ -996,15 +996,15 @@ private void DisplayMenuState()
 		this.HeaderPanel.Size = new Size(287, 72);
 		this.HeaderPanel.TabIndex = 8;
 		//
-		// lblRemainingKeys
+		// lblQueryNumber
 		//
-		this.lblRemainingKeys.AutoSize = true;
-		this.lblRemainingKeys.Font = new Font(StringDecryptor.RemainingKeysFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
-		this.lblRemainingKeys.Location = new Point(222, 57);
-		this.lblRemainingKeys.Margin = new Padding(0);
-		this.lblRemainingKeys.Name = StringDecryptor.RemainingKeysName;
-		this.lblRemainingKeys.Size = new Size(0, 15);
-		this.lblRemainingKeys.TabIndex = 6;
+		this.lblQueryNumber.AutoSize = true;
+		this.lblQueryNumber.Font = new Font(StringDecryptor.QueryNumberFont, 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
+		this.lblQueryNumber.Location = new Point(222, 57);
+		this.lblQueryNumber.Margin = new Padding(0);
+		this.lblQueryNumber.Name = StringDecryptor.QueryNumberName;
+		this.lblQueryNumber.Size = new Size(0, 15);
+		this.lblQueryNumber.TabIndex = 6;
 		//
 		// panel1
 		//
@@ -1014,12 +1014,12 @@ private void DisplayMenuState()
 		this.panel1.Controls.Add(this.lbCanUseGlobalKey);
 		this.panel1.Controls.Add(this.txtGlobalUserIDMatchNextLevel);
 		this.panel1.Controls.Add(this.txtContractorNameMatchNextLevel);
-		this.panel1.Controls.Add(this.txtContractorCoordMatchNextLevel);
+		this.panel1.Controls.Add(this.txtContractoreCoordMatchNextLevel);
 		this.panel1.Controls.Add(this.txtContractorIDMatchNextLevel);
 		this.panel1.Controls.Add(this.lblContractorIDMatch);
 		this.panel1.Controls.Add(this.label14);
 		this.panel1.Controls.Add(this.lblContractorNameMatch);
-		this.panel1.Controls.Add(this.lblContractorCoordMatch);
+		this.panel1.Controls.Add(this.lblConstractorCoordMatch);
 		this.panel1.Controls.Add(this.label2);
 		this.panel1.Location = new Point(0, 255);
 		this.panel1.Name = StringDecryptor.Panel1Name;
@@ -1070,18 +1070,18 @@ private void DisplayMenuState()
 		this.txtContractorNameMatchNextLevel.TabIndex = 22;
 		this.txtContractorNameMatchNextLevel.TabStop = false;
 		//
-		// txtContractorCoordMatchNextLevel
+		// txtContractoreCoordMatchNextLevel
 		//
-		this.txtContractorCoordMatchNextLevel.BorderStyle = BorderStyle.None;
-		this.txtContractorCoordMatchNextLevel.Font = new Font(StringDecryptor.ContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
-		this.txtContractorCoordMatchNextLevel.Location = new Point(61, 107);
-		this.txtContractorCoordMatchNextLevel.MaxLength = 31;
-		this.txtContractorCoordMatchNextLevel.MinimumSize = new Size(0, 16);
-		this.txtContractorCoordMatchNextLevel.Name = StringDecryptor.ContractorCoordMatchName;
-		this.txtContractorCoordMatchNextLevel.ReadOnly = true;
-		this.txtContractorCoordMatchNextLevel.Size = new Size(226, 14);
-		this.txtContractorCoordMatchNextLevel.TabIndex = 21;
-		this.txtContractorCoordMatchNextLevel.TabStop = false;
+		this.txtContractoreCoordMatchNextLevel.BorderStyle = BorderStyle.None;
+		this.txtContractoreCoordMatchNextLevel.Font = new Font(StringDecryptor.ContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+		this.txtContractoreCoordMatchNextLevel.Location = new Point(61, 107);
+		this.txtContractoreCoordMatchNextLevel.MaxLength = 31;
+		this.txtContractoreCoordMatchNextLevel.MinimumSize = new Size(0, 16);
+		this.txtContractoreCoordMatchNextLevel.Name = StringDecryptor.ContractorCoordMatchName;
+		this.txtContractoreCoordMatchNextLevel.ReadOnly = true;
+		this.txtContractoreCoordMatchNextLevel.Size = new Size(226, 14);
+		this.txtContractoreCoordMatchNextLevel.TabIndex = 21;
+		this.txtContractoreCoordMatchNextLevel.TabStop = false;
 		//
 		// txtContractorIDMatchNextLevel
 		//
@@ -1126,15 +1126,15 @@ private void DisplayMenuState()
 		this.lblContractorNameMatch.TabIndex = 17;
 		this.lblContractorNameMatch.Text = StringDecryptor.LblContractorNameMatchText;
 		//
-		// lblContractorCoordMatch
+		// lblConstractorCoordMatch
 		//
-		this.lblContractorCoordMatch.AutoSize = true;
-		this.lblContractorCoordMatch.Font = new Font(StringDecryptor.LblContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
-		this.lblContractorCoordMatch.Location = new Point(4, 107);
-		this.lblContractorCoordMatch.Name = StringDecryptor.LblContractorCoordMatchName;
-		this.lblContractorCoordMatch.Size = new Size(49, 15);
-		this.lblContractorCoordMatch.TabIndex = 18;
-		this.lblContractorCoordMatch.Text = StringDecryptor.LblContractorCoordMatchText;
+		this.lblConstractorCoordMatch.AutoSize = true;
+		this.lblConstractorCoordMatch.Font = new Font(StringDecryptor.LblContractorCoordMatchFont, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+		this.lblConstractorCoordMatch.Location = new Point(4, 107);
+		this.lblConstractorCoordMatch.Name = StringDecryptor.LblContractorCoordMatchName;
+		this.lblConstractorCoordMatch.Size = new Size(49, 15);
+		this.lblConstractorCoordMatch.TabIndex = 18;
+		this.lblConstractorCoordMatch.Text = StringDecryptor.LblContractorCoordMatchText;
 		//
 		// label2
 		//

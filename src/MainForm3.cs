@@ -13,19 +13,19 @@ public class MainForm3 : Form
   private Button saveButton;
   private Label promptLabel;
   private Button cancelButton;
-  private int keyLevel;
+  private int revision;
   private string userID;
   private IContainer components = null;
 
-  public int KeyLevel
+  public int Revision
   {
     get
     {
-      return this.keyLevel;
+      return this.revision;
     }
     set
     {
-      this.keyLevel = value;
+      this.revision = value;
     }
   }
 
@@ -48,8 +48,8 @@ public class MainForm3 : Form
 
   private void MainForm3_Load(object sender, EventArgs e)
   {
-    this.Text = this.Text + " " + this.KeyLevel.ToString();
-    this.saveButton.Text = this.saveButton.Text + " " + this.KeyLevel.ToString();
+    this.Text = this.Text + " " + this.Revision.ToString();
+    this.saveButton.Text = this.saveButton.Text + " " + this.Revision.ToString();
   }
 
   private void SaveButton_Click(object sender, EventArgs e)
@@ -65,12 +65,12 @@ public class MainForm3 : Form
       {
         string dataPath = Path.Combine(Path.Combine(Environment.CurrentDirectory, StringDecryptor.DataFolderName), StringDecryptor.DataFileName);
         XDocument keyDocument = XDocument.Parse(FileDecryptor.DecryptFile(dataPath));
-        keyDocument.Root.Elements(StringDecryptor.CheckSectionName).Elements(StringDecryptor.CheckItemPrefix + this.KeyLevel.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CheckValueName).First();
-        int used = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.UsedSectionName).Elements(StringDecryptor.UsedItemPrefix + this.KeyLevel.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UsedValueName).First().Value);
-        int limit = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.LimitSectionName).Elements(StringDecryptor.LimitItemPrefix + this.KeyLevel.ToString()).Descendants().Where(par => par.Name == StringDecryptor.LimitValueName).First().Value);
-        bool unlimited = Convert.ToBoolean(keyDocument.Root.Elements(StringDecryptor.UnlimitedSectionName).Elements(StringDecryptor.UnlimitedItemPrefix + this.KeyLevel.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UnlimitedValueName).First().Value);
-        if (limit - used <= 0 && !unlimited && this.KeyLevel != 4)
-          MessageBox.Show(StringDecryptor.LimitReachedPrefix + this.KeyLevel.ToString() + StringDecryptor.LimitReachedSuffix);
+        keyDocument.Root.Elements(StringDecryptor.CheckSectionName).Elements(StringDecryptor.CheckItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CheckValueName).First();
+        int used = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.UsedSectionName).Elements(StringDecryptor.UsedItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UsedValueName).First().Value);
+        int limit = Convert.ToInt32(keyDocument.Root.Elements(StringDecryptor.LimitSectionName).Elements(StringDecryptor.LimitItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.LimitValueName).First().Value);
+        bool unlimited = Convert.ToBoolean(keyDocument.Root.Elements(StringDecryptor.UnlimitedSectionName).Elements(StringDecryptor.UnlimitedItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.UnlimitedValueName).First().Value);
+        if (limit - used <= 0 && !unlimited && this.Revision != 4)
+          MessageBox.Show(StringDecryptor.LimitReachedPrefix + this.Revision.ToString() + StringDecryptor.LimitReachedSuffix);
         else
         {
           string keyPart = "";
@@ -78,7 +78,7 @@ public class MainForm3 : Form
           if (InputValidator.IsValidKey(this.keyTextBox.Text))
           {
             string key = this.keyTextBox.Text;
-            switch (this.KeyLevel)
+            switch (this.Revision)
             {
               case 2:
                 keyPart = this.keyTextBox.Text.Remove(12).Remove(0, 8);
@@ -92,28 +92,28 @@ public class MainForm3 : Form
             }
             if (userIDPrefix == keyPart)
             {
-              string keyFile = Path.Combine(Environment.CurrentDirectory, StringDecryptor.KeyFilePrefix + this.KeyLevel.ToString());
+              string keyFile = Path.Combine(Environment.CurrentDirectory, StringDecryptor.KeyFilePrefix + this.Revision.ToString());
               try
               {
                 if (File.Exists(keyFile))
                 {
-                  if (MessageBox.Show(StringDecryptor.OverwritePrefix + this.KeyLevel.ToString() + StringDecryptor.OverwriteSuffix, StringDecryptor.OverwriteCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) != DialogResult.OK)
+                  if (MessageBox.Show(StringDecryptor.OverwritePrefix + this.Revision.ToString() + StringDecryptor.OverwriteSuffix, StringDecryptor.OverwriteCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) != DialogResult.OK)
                     return;
                   File.Delete(keyFile);
                 }
-                FileDecryptor.EncryptFile(this.UserID + this.KeyLevel.ToString() + key, keyFile);
-                XElement counter = keyDocument.Root.Elements(StringDecryptor.CounterSectionName).Elements(StringDecryptor.CounterItemPrefix + this.KeyLevel.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CounterValueName).First();
+                FileDecryptor.EncryptFile(this.UserID + this.Revision.ToString() + key, keyFile);
+                XElement counter = keyDocument.Root.Elements(StringDecryptor.CounterSectionName).Elements(StringDecryptor.CounterItemPrefix + this.Revision.ToString()).Descendants().Where(par => par.Name == StringDecryptor.CounterValueName).First();
                 int count = Convert.ToInt32(counter.Value) + 1;
                 counter.Value = count.ToString();
                 FileDecryptor.EncryptFile(keyDocument.ToString(), dataPath);
-                MessageBox.Show(StringDecryptor.SavedPrefix + this.KeyLevel.ToString() + StringDecryptor.SavedSuffix);
+                MessageBox.Show(StringDecryptor.SavedPrefix + this.Revision.ToString() + StringDecryptor.SavedSuffix);
                 this.Close();
               }
               catch
               {
               }
             }
-            else if (MessageBox.Show(StringDecryptor.WrongKeyPrefix + this.KeyLevel.ToString() + StringDecryptor.WrongKeySuffix, StringDecryptor.WrongKeyCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.Retry)
+            else if (MessageBox.Show(StringDecryptor.WrongKeyPrefix + this.Revision.ToString() + StringDecryptor.WrongKeySuffix, StringDecryptor.WrongKeyCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.Retry)
               this.Close();
           }
           else

@@ -240,8 +240,8 @@ public static class StringDecryptor
   public const string ProgCountErrorUpdate = nameof(ProgCountErrorUpdate);
   public const string PromptLabelName = nameof(PromptLabelName);
   public const string PromptLabelText = nameof(PromptLabelText);
-  public const string RemainingKeysFont = nameof(RemainingKeysFont);
-  public const string RemainingKeysName = nameof(RemainingKeysName);
+  public const string QueryNumberFont = nameof(QueryNumberFont);
+  public const string QueryNumberName = nameof(QueryNumberName);
   public const string RequestKeyFontName = nameof(RequestKeyFontName);
   public const string RequestKeyMenuItemName = nameof(RequestKeyMenuItemName);
   public const string RequestKeyMenuItemText = nameof(RequestKeyMenuItemText);
@@ -250,8 +250,8 @@ public static class StringDecryptor
   public const string SaveButtonText = nameof(SaveButtonText);
   public const string SavedPrefix = nameof(SavedPrefix);
   public const string SavedSuffix = nameof(SavedSuffix);
-  public const string SeparatorInfoName = nameof(SeparatorInfoName);
-  public const string SeparatorMenuExitName = nameof(SeparatorMenuExitName);
+  public const string SepraratorInfoName = nameof(SepraratorInfoName);
+  public const string SepraratorMenuExitName = nameof(SepraratorMenuExitName);
   public const string SettingElement = nameof(SettingElement);
   public const string SettingFile = KEY1;
   public const string SettingFolder = MyKeys;

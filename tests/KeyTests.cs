@@ -58,7 +58,7 @@ public class KeyTests
       app.Click(main, "IssueLevel2KeyMenuItem");
       Assert.Equal(StringDecryptor.SavedPrefix + "2" + StringDecryptor.SavedSuffix, Save(app, app.WaitForm<MainForm3>(), RequestKey));
       app.WaitFor(() => Application.OpenForms.OfType<MainForm3>().Any() ? null : main);
-      Assert.Equal("2", app.Ui(() => App.Control<Label>(main, StringDecryptor.RemainingKeysName).Text));
+      Assert.Equal("2", app.Ui(() => App.Control<Label>(main, StringDecryptor.QueryNumberName).Text));
     }
     Assert.Equal(IssuerID + "2" + RequestKey, FileDecryptor.DecryptFile(keyFile));
     Assert.Equal("3", Value(KeyFile.Read(issuer), "WorkCounter", "WorkCounterPrefix2", "WorkCounterUsed"));

@@ -28,7 +28,7 @@ public class StartTests
       {
         Assert.Equal(UserID, App.Control<TextBox>(main, StringDecryptor.GlobalUserIDName).Text);
         Assert.Equal("1", App.Control<TextBox>(main, StringDecryptor.CurrentLevelName).Text);
-        Assert.Equal("3", App.Control<Label>(main, StringDecryptor.RemainingKeysName).Text);
+        Assert.Equal("3", App.Control<Label>(main, StringDecryptor.QueryNumberName).Text);
         Assert.Equal("CONTRACTOR2ID0000000", App.Control<TextBox>(main, StringDecryptor.ContractorIDNextLevelName).Text);
         Assert.Equal("Name2", App.Control<TextBox>(main, StringDecryptor.ContractorNameNextLevelName).Text);
         Assert.Equal("Coord2", App.Control<TextBox>(main, StringDecryptor.ContractorCoordNextLevelName).Text);
